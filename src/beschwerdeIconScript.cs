@@ -1,0 +1,27 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+[Serializable]
+public class beschwerdeIconScript : MonoBehaviour
+{
+	private objectScript oS_;
+
+
+
+	public virtual void Start()
+	{
+		oS_ = (objectScript)((GameObject)this.transform.root.gameObject).GetComponent(typeof(objectScript));
+	}
+
+	public virtual void FixedUpdate()
+	{
+		bool success = true;
+
+		if (!oS_.IsVisible() || oS_.constructTimer >= 0 || oS_.isOnRenovierung == success || !oS_.myMieter || oS_.amountBeschwerden <= 0 || ((Toggle)oS_.menuScript_.guiObjects[419].GetComponent(typeof(Toggle))).isOn == success) 
+		{
+			if(this.gameObject.activeSelf == success)
+				gameObject.SetActive(false);
+		}
+	}
+}
