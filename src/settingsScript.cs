@@ -1,0 +1,70 @@
+using System;
+using System.Collections;
+using System.Reflection;
+using UnityEngine;
+
+[Serializable]
+public class settingsScript : MonoBehaviour
+{
+	public bool fullscreen = true, musicDisabled, soundDisabled, blur = true, motionBlur, antialiasing = true, bloom = true, sunShafts = true, crease, waterReflections = true, hardFog, contrast = true, obscurance, occlusion = true, background = true, fastNight, autoRenovierung, autoFloor = true, liftTimer = true, autoZoom = true, autoFilter, schwenken = true, sideScrolling, showFPS, autoSound = true, liftSound = true, newMieterSound = true, ubahnSound = true;
+	public int screenX = Screen.currentResolution.width, screenY = Screen.currentResolution.height, language, ambience, cpuSpeed = 2;
+	public float volumeMaster = 1, volumeMusic = 0.7f, volumeSound = 1, mouseSelectTime = 0.5f, guiScale = 1, gridAlpha = 0.5f;
+	public int[] scenario = new int[2], scenarioLevel = new int[2];
+	public string[] saveNames = new string[21];
+	public UnityScript.Lang.Array resolutions;
+	public Color buttonTextcolorEnter = new Color(1, 0.8f, 0), buttonTextcolorExit = Color.white;
+
+	public virtual void Awake()
+	{
+		LoadSettings();
+		LoadSaveGameNames();
+	}
+
+	public virtual FieldInfo[] Felder()
+	{
+		return Array.FindAll(typeof(settingsScript).GetFields(), f => f.DeclaringType == typeof(settingsScript) && (f.FieldType.IsPrimitive || f.FieldType == typeof(int[])));
+	}
+
+	public virtual void LoadSettings()
+	{
+		if (!ES2.Exists("settings.txt")) return;
+		ES2Reader r = ES2Reader.Create("settings.txt");
+		foreach (FieldInfo f in Felder()) saveScript.Lies(r, this, f);
+		r.Dispose();
+	}
+
+	public virtual void SaveSettings()
+	{
+		ES2Writer w = ES2Writer.Create("settings.txt");
+		foreach (FieldInfo f in Felder()) w.Write(f.GetValue(this), f.Name);
+		w.Save();
+		w.Dispose();
+	}
+
+	public virtual IEnumerator SetSettings()
+	{
+		Screen.SetResolution(screenX, screenY, fullscreen);
+		yield return null;
+		foreach (AudioSource a in ((musicScript)GetComponent(typeof(musicScript))).songs) a.volume = musicDisabled ? 0 : volumeMusic * volumeMaster;
+		foreach (AudioSource a in ((menuScript)GetComponent(typeof(menuScript))).sfx) a.volume = volumeSound * volumeMaster;
+	}
+
+	public virtual void SetLanguage()
+	{
+		((loadTextFiles)GetComponent(typeof(loadTextFiles))).LoadTexts();
+	}
+
+	public virtual void LoadSaveGameNames()
+	{
+		for (int i = 0; i < 21; i++)
+		{
+			saveNames[i] = "";
+			if (ES2.Exists("savegame" + i + ".txt"))
+			{
+				ES2Reader r = ES2Reader.Create("savegame" + i + ".txt");
+				saveNames[i] = r.Read<string>("towerName");
+				r.Dispose();
+			}
+		}
+	}
+}
