@@ -436,7 +436,7 @@ namespace UnityEngine
 		{
 			string scene = SceneManagement.SceneManager.next;
 			SceneManagement.SceneManager.next = null;
-			foreach (GameObject g in objects) g.destroyed = true;
+			foreach (Object o in objects.SelectMany(g => g.components.Cast<Object>().Prepend(g))) o.destroyed = true;
 			objects.Clear();
 			coroutines.Clear();
 			loading = true;
