@@ -57,7 +57,7 @@ public static class Host
 					else if (ui is InputField f) f.text = v;
 				break;
 			case "screen":
-				return Print(GameObject.Find("Canvas"), 0);
+				return GameObject.Find("Canvas") is GameObject canvas ? Print(canvas, 0) : "Splash\n";
 			default:
 				return "unknown input: " + line + "\n";
 		}

@@ -27,7 +27,12 @@ public class settingsScript : MonoBehaviour
 
 	public virtual void LoadSettings()
 	{
-		if (!ES2.Exists("settings.txt")) return;
+		if (!ES2.Exists("settings.txt"))
+		{
+			settingsScript d = new settingsScript();
+			foreach (FieldInfo f in Felder()) f.SetValue(this, f.GetValue(d));
+			return;
+		}
 		ES2Reader r = ES2Reader.Create("settings.txt");
 		foreach (FieldInfo f in Felder()) saveScript.Lies(r, this, f);
 		r.Dispose();

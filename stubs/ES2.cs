@@ -11,7 +11,10 @@ public static class ES2
 {
 	internal static string Path(string file) => System.IO.Path.Combine(Application.persistentDataPath, file);
 	public static bool Exists(string file) => File.Exists(Path(file));
-	public static void Delete(string file) => File.Delete(Path(file));
+	public static void Delete(string file)
+	{
+		if (Exists(file)) File.Delete(Path(file));
+	}
 }
 
 public class ES2Reader : IDisposable
