@@ -20,14 +20,31 @@ public static class Scenes
 	const string GuiNest = "45:52,53;62:57-61;181:178,184,187,351;182:179,185,188,352;183:180,186,189,353;209:210,211;478:480;507:508-516";
 	const string GuiOn = "51,56,71,147,291,419";
 	const string OptKinds = "T:13,22-24,59,75-77,83;G:2,3,5-12,14,28,32-38,41,43,45,46,50,52,53,60,61,64-69,72-74;" +
-		"D:15,16,18,26,27,39,40,42,70,71;S:0,1,4,25,49,58;C:55,57,62,63;F:19;B:30,31;A:17,48";
-	const string OptNest = "4:0-15,25,26,28,36-38,40-43,45-49,52,53,58,61,65-68,72,74;5:16-19,27,29-31,39,50,69-71;" +
+		"D:15,16,26,27,39,40,42,70,71;S:0,1,4,25,49,58;C:55,57,62,63;F:19;B:30,31;A:17,48";
+	const string OptNest = "4:0-15,25,26,28,36-38,40-43,45-49,52,53,58,61,65-68,72,74;5:16,17,19,27,29-31,39,50,69-71;" +
 		"15:32-35,60,64,73;7:21,54,55,63;8:20,56,57,62;9:22;10:23;12:24;17:59";
 
 	const string MenuButtons = "1:NewGame,InGame_Load,Options,Credits,LeaveGame;2:LeaveGame_Yes,LeaveGame_No;3:CreditsExit;4:Options_Yes,Options_No;" +
 		"5:NewGame_Start,NewGame_RandomName,Spieleinstellungen,NewGame_No;6:InGame_Abbrechen,InGame_Save,InGame_Load,Options,LeaveGame,ExitToOs;" +
 		"7:Save_Abbrechen;8:Load_Abbrechen;9:Save_Delete_Yes,Save_Delete_No;10:Load_Delete_Yes,Load_Delete_No;12:Ueberschreiben_Yes,Ueberschreiben_No;" +
 		"15:Spieleinstellungen_Yes;17:Optionen_Uebernehmen_Yes,Optionen_Uebernehmen_No;18:ExitToOs_Yes,ExitToOs_No";
+
+	// The handlers bound to the controls' change events.
+	const string Handlers = "DROPDOWN_Scenario:27,TOGGLE_Blur:5,TOGGLE_MotionBlur:43,TOGGLE_AutoSound:36,TOGGLE_LiftSound:38,TOGGLE_NewMieterSound:72," +
+		"TOGGLE_UbahnSound:67,TOGGLE_Antialiasing:6,TOGGLE_Bloom:7,TOGGLE_SunShafts:8,TOGGLE_Crease:9,TOGGLE_WaterReflections:74,TOGGLE_HardFog:61," +
+		"TOGGLE_Contrast:10,TOGGLE_Obscurance:11,TOGGLE_Occlusion:12,TOGGLE_Background:28,TOGGLE_FastNight:68,TOGGLE_AutoRenovierung:37," +
+		"TOGGLE_AutoFloor:45,TOGGLE_AutoZoom:52,TOGGLE_AutoFilter:65,TOGGLE_Schwenken:66,TOGGLE_SideScrolling:53,TOGGLE_LiftTimer:46," +
+		"TOGGLE_DisableMusic:2,TOGGLE_DisableSound:3,TOGGLE_Fullscreen:14,TOGGLE_ShowFPS:41,SLIDER_VolumeMusic:0,SLIDER_VolumeSound:1," +
+		"SLIDER_MouseSelectTime:58,SLIDER_VolumeMaster:4,SLIDER_GuiScale:25,SLIDER_GridAlpha:49,DROPDOWN_Resolution:15,DROPDOWN_Schwierigkeit:16," +
+		"DROPDOWN_Ambience:40,DROPDOWN_Ambience_NewGame:70,DROPDOWN_CpuSpeed:42,TOGGLE_Spieleinstellungen 0:32,TOGGLE_Spieleinstellungen 1:33," +
+		"TOGGLE_Spieleinstellungen 2:34,TOGGLE_Spieleinstellungen 3:35,TOGGLE_Spieleinstellungen 4:60,TOGGLE_Spieleinstellungen 5:64,TOGGLE_Spieleinstellungen 6:73";
+
+	static void Bind(GameObject control, Component script, string handler)
+	{
+		string[] h = handler.Split(' ');
+		((Selectable)control.GetComponent(typeof(Selectable))).onValueChanged = () =>
+			script.GetType().GetMethod(h[0]).Invoke(script, h.Skip(1).Select(a => (object)int.Parse(a)).ToArray());
+	}
 
 	static IEnumerable<int> Range(string list) => list.Split(',').SelectMany(r =>
 	{
@@ -141,8 +158,10 @@ public static class Scenes
 			foreach (GameObject list in new[] { mm.elementsOptions[56], mm.elementsOptions[54] })
 				if (i > 0 || list == mm.elementsOptions[56])
 					Add(Ui("Button_Slot" + i + "Delete", Add(Ui("Button_Slot" + i, list.transform), 'B').transform), 'B');
-		foreach ((int i, string names) in new[] { (18, "Easy Normal Hard Expert"), (26, "English Deutsch") })
-			((Dropdown)mm.elementsOptions[i].GetComponent(typeof(Dropdown))).options = names.Split(' ').Select(t => new Dropdown.OptionData(t)).ToList();
+		((Dropdown)mm.elementsOptions[26].GetComponent(typeof(Dropdown))).options = new[] { "English", "Deutsch" }.Select(t => new Dropdown.OptionData(t)).ToList();
+		mm.elementsOptions[18] = mm.elementsOptions[16];
+		foreach (string[] h in Handlers.Split(',').Select(e => e.Split(':'))) Bind(mm.elementsOptions[int.Parse(h[1])], mm, h[0]);
+		Bind(menu.guiObjects[51], menu, "TOGGLE_TypColor");
 		mm.submenus = Enumerable.Range(0, 3).Select(i => Ui("submenus[" + i + "]", mm.menus[4].transform)).ToArray();
 		Ui("CreditsText", mm.menus[3].transform, typeof(Text), typeof(creditsScroll)).GetComponent<Text>().text = "Tower Tycoon - a game by the tower team";
 		mm.scenarioDays = new[] { 0, 30 };

@@ -485,6 +485,14 @@ namespace UnityEngine.UI
 	public class Selectable : Behaviour
 	{
 		public bool interactable = true;
+		public Action onValueChanged;
+
+		internal void Set<T>(ref T field, T value)
+		{
+			if (Equals(field, value)) return;
+			field = value;
+			onValueChanged?.Invoke();
+		}
 	}
 
 	public class Button : Selectable
@@ -493,12 +501,14 @@ namespace UnityEngine.UI
 
 	public class Toggle : Selectable
 	{
-		public bool isOn;
+		bool _isOn;
+		public bool isOn { get => _isOn; set => Set(ref _isOn, value); }
 	}
 
 	public class Slider : Selectable
 	{
-		public float value;
+		float _value;
+		public float value { get => _value; set => Set(ref _value, value); }
 	}
 
 	public class Scrollbar : Selectable
@@ -527,7 +537,7 @@ namespace UnityEngine.UI
 		public int value
 		{
 			get => _value;
-			set => _value = Math.Max(0, Math.Min(value, options.Count - 1));
+			set => Set(ref _value, Math.Max(0, Math.Min(value, options.Count - 1)));
 		}
 
 		public void Hide() => expanded = false;

@@ -56,7 +56,7 @@ public class MenuJobsTests
 			Play("key Escape;click M.BUTTON_LeaveGame;click M.BUTTON_LeaveGame_Yes;wait 1;click M.BUTTON_NewGame;set M.elementsOptions 39 " + choice + ";click M.BUTTON_NewGame_Start;wait 1");
 			mS = Game.Get<mainScript>();
 			Assert.Equal(plots, string.Concat(Enumerable.Range(0, 8).Where(i => mS.grundstuecke[i])));
-			Assert.False(mS.hasSondereinstellungen || mS.money != 100000 || mS.starUnlockAmount[0] != 40);
+			Assert.False(mS.hasSondereinstellungen || mS.money != 100000 || mS.starUnlockAmount[0] != 80);
 		}
 	}
 
