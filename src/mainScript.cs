@@ -67,6 +67,7 @@ public class mainScript : MonoBehaviour
 		wochentag = (wochentag + 1) % 7;
 		saveS_.SaveGame(0);
 		UpdateMieter();
+		mapScript_.UpdateRoomAuswirkungen();
 		if (scenario > 0 && --scenario_days <= 0)
 		{
 			speed = 0;
