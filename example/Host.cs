@@ -75,6 +75,8 @@ public static class Host
 			Slider s => " =" + s.value,
 			InputField f => " [" + f.text + "]",
 			Button b => b.interactable ? " (button)" : " (disabled)",
+			Image i => " (image" + (i.sprite ? " " + i.sprite.name : "") + ")",
+			Animation a when a.isPlaying => " (blinking)",
 			_ => ""
 		}));
 		string children = string.Concat(go.transform.children.ToList().Where(t => t.gameObject.activeSelf).Select(t => Print(t.gameObject, depth + 1)));
