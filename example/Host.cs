@@ -13,7 +13,15 @@ public static class Host
 	{
 		Start();
 		string line;
-		while (!Application.hasQuit && (line = Console.ReadLine()) != null) Console.Write(Command(line));
+		while (!Application.hasQuit && (line = Console.ReadLine()) != null)
+			try
+			{
+				Console.Write(Command(line));
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("error: " + (e.InnerException ?? e).Message);
+			}
 	}
 
 	public static void Start()

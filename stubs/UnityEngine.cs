@@ -360,7 +360,15 @@ namespace UnityEngine
 		{
 			if (!methods.TryGetValue((c.GetType(), method), out MethodInfo m))
 				methods[(c.GetType(), method)] = m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
-			return m?.Invoke(c, null);
+			try
+			{
+				return m?.Invoke(c, null);
+			}
+			catch (TargetInvocationException e)
+			{
+				Debug.Log(e.InnerException);
+				return null;
+			}
 		}
 
 		internal static void Awake(Component c)
@@ -383,7 +391,15 @@ namespace UnityEngine
 		internal static bool Step(Coroutine co)
 		{
 			if (!co.owner) return false;
-			if (!co.routine.MoveNext()) return false;
+			try
+			{
+				if (!co.routine.MoveNext()) return false;
+			}
+			catch (Exception e)
+			{
+				Debug.Log(e);
+				return false;
+			}
 			co.waitUntil = co.routine.Current is WaitForSeconds w ? Time.time + w.seconds : 0;
 			return true;
 		}
