@@ -31,8 +31,6 @@ namespace UnityEngine
 		{
 			if (obj) obj.destroyAt = Time.time + t;
 		}
-
-		public override string ToString() => name;
 	}
 
 	public class GameObject : Object
@@ -237,7 +235,6 @@ namespace UnityEngine
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
-		public override string ToString() => $"({x}, {y}, {z})";
 	}
 
 	public struct Quaternion
@@ -254,7 +251,6 @@ namespace UnityEngine
 		public static Color green => new Color(0, 1, 0);
 		public static Color red => new Color(1, 0, 0);
 		public static Color Lerp(Color a, Color b, float t) => new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-		public override string ToString() => $"RGBA({r:0.###}, {g:0.###}, {b:0.###}, {a:0.###})";
 	}
 
 	public static class Mathf
@@ -277,7 +273,7 @@ namespace UnityEngine
 		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
 	}
 
-	public enum KeyCode { None, Escape, F12, Space, Return }
+	public enum KeyCode { Escape, F12, Space }
 
 	public static class Input
 	{
