@@ -115,7 +115,7 @@ public static class Scenes
 		mainScript mS = (mainScript)main.GetComponent(typeof(mainScript));
 		mS.prefabMisc = new[] { null, null, null, null, null, light };
 		mS.backgrounds = new[] { new GameObject("Background_City"), new GameObject("Background_Mountains") };
-		GameObject room = Prefab("Room", typeof(objectScript));
+		GameObject room = new GameObject("Room", typeof(objectScript));
 		new GameObject("TypColor", typeof(typColorScript)).transform.SetParent(room.transform, false);
 		new GameObject("BeschwerdeIcon", typeof(beschwerdeIconScript)).transform.SetParent(room.transform, false);
 		Engine.Prefab(room);
