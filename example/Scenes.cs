@@ -115,6 +115,7 @@ public static class Scenes
 		mainScript mS = (mainScript)main.GetComponent(typeof(mainScript));
 		mS.prefabMisc = new[] { null, null, null, null, null, light };
 		mS.backgrounds = new[] { new GameObject("Background_City"), new GameObject("Background_Mountains") };
+		foreach (GameObject b in mS.backgrounds) b.SetActive(false);
 		GameObject room = new GameObject("Room", typeof(objectScript));
 		new GameObject("TypColor", typeof(typColorScript)).transform.SetParent(room.transform, false);
 		new GameObject("BeschwerdeIcon", typeof(beschwerdeIconScript)).transform.SetParent(room.transform, false);
@@ -128,6 +129,7 @@ public static class Scenes
 		Nest(menu.guiObjects, menu.guiObjects, GuiNest);
 		foreach (GameObject g in menu.guiObjects) g.SetActive(g.transform.parent != canvas);
 		foreach (int i in Range(GuiOn)) menu.guiObjects[i].SetActive(true);
+		foreach (int i in Range("181-183")) menu.guiObjects[i].AddComponent(typeof(auftragSlotScript));
 		GameObject unlockImage = Ui("Image", menu.guiObjects[40].transform);
 		Ui("Icon_ObjectPic", unlockImage.transform, typeof(Image));
 		Ui("Text_Unlock", menu.guiObjects[40].transform, typeof(Text));

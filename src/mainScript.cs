@@ -24,7 +24,15 @@ public class mainScript : MonoBehaviour
 	public bool[] scenario_cant_unlock = new bool[152];
 	public int[] starUnlockAmount = new int[5];
 	public int[] starUnlockAmountPrestige = new int[5];
-	public int markt_office_k, markt_office_m, markt_office_g, markt_shop_k, markt_shop_m, markt_shop_g, markt_wohnung_k, markt_wohnung_m, markt_wohnung_g;
+	public int markt_office_k;
+	public int markt_office_m;
+	public int markt_office_g;
+	public int markt_shop_k;
+	public int markt_shop_m;
+	public int markt_shop_g;
+	public int markt_wohnung_k;
+	public int markt_wohnung_m;
+	public int markt_wohnung_g;
 	public bool DEMOMODE = true;
 	public bool DEBUG;
 	public bool hasSondereinstellungen;

@@ -38,7 +38,9 @@ public class objectScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (constructTimer >= 0 && (constructTimer -= Time.deltaTime * menuScript_.mS_.speed) < 0) constructTimer = -1;
+		if (constructTimer < 0) return;
+		constructTimer -= Time.deltaTime * menuScript_.mS_.speed;
+		if (constructTimer < 0) constructTimer = -1;
 	}
 
 	public virtual int GetX()

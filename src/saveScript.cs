@@ -83,7 +83,7 @@ public class saveScript : MonoBehaviour
 			if ((flags[i] & 4) != 0)
 			{
 				o.myMieter = new GameObject("Mieter");
-				o.myMieter.transform.SetParent(o.transform, true);
+				o.myMieter.transform.SetParent(o.transform, false);
 			}
 		}
 		auftragsS_.auftragID = r.ReadArray<int>("auftragID");

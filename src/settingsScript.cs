@@ -6,13 +6,51 @@ using UnityEngine;
 [Serializable]
 public class settingsScript : MonoBehaviour
 {
-	public bool fullscreen = true, musicDisabled, soundDisabled, blur = true, motionBlur, antialiasing = true, bloom = true, sunShafts = true, crease, waterReflections = true, hardFog, contrast = true, obscurance, occlusion = true, background = true, fastNight, autoRenovierung, autoFloor = true, liftTimer = true, autoZoom = true, autoFilter, schwenken = true, sideScrolling, showFPS, autoSound = true, liftSound = true, newMieterSound = true, ubahnSound = true;
-	public int screenX = Screen.currentResolution.width, screenY = Screen.currentResolution.height, language, ambience, cpuSpeed = 2;
-	public float volumeMaster = 1, volumeMusic = 0.7f, volumeSound = 1, mouseSelectTime = 0.5f, guiScale = 1, gridAlpha = 0.5f;
-	public int[] scenario = new int[2], scenarioLevel = new int[2];
+	public bool fullscreen = true;
+	public bool musicDisabled;
+	public bool soundDisabled;
+	public bool blur = true;
+	public bool motionBlur;
+	public bool antialiasing = true;
+	public bool bloom = true;
+	public bool sunShafts = true;
+	public bool crease;
+	public bool waterReflections = true;
+	public bool hardFog;
+	public bool contrast = true;
+	public bool obscurance;
+	public bool occlusion = true;
+	public bool background = true;
+	public bool fastNight;
+	public bool autoRenovierung;
+	public bool autoFloor = true;
+	public bool liftTimer = true;
+	public bool autoZoom = true;
+	public bool autoFilter;
+	public bool schwenken = true;
+	public bool sideScrolling;
+	public bool showFPS;
+	public bool autoSound = true;
+	public bool liftSound = true;
+	public bool newMieterSound = true;
+	public bool ubahnSound = true;
+	public int screenX = Screen.currentResolution.width;
+	public int screenY = Screen.currentResolution.height;
+	public int language;
+	public int ambience;
+	public int cpuSpeed = 2;
+	public float volumeMaster = 1;
+	public float volumeMusic = 0.7f;
+	public float volumeSound = 1;
+	public float mouseSelectTime = 0.5f;
+	public float guiScale = 1;
+	public float gridAlpha = 0.5f;
+	public int[] scenario = new int[2];
+	public int[] scenarioLevel = new int[2];
 	public string[] saveNames = new string[21];
 	public UnityScript.Lang.Array resolutions;
-	public Color buttonTextcolorEnter = new Color(1, 0.8f, 0), buttonTextcolorExit = Color.white;
+	public Color buttonTextcolorEnter = new Color(1, 0.8f, 0);
+	public Color buttonTextcolorExit = Color.white;
 
 	public virtual void Awake()
 	{

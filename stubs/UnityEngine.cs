@@ -73,8 +73,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-
 		internal GameObject Clone(Transform parent)
 		{
 			GameObject go = (GameObject)MemberwiseClone();
@@ -122,6 +120,7 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal float waitUntil;
+		internal int frame;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -341,6 +340,7 @@ namespace UnityEngine
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		internal static List<Component> pending = new List<Component>();
 		internal static bool loading;
+		static int frameCount;
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		public static IEnumerable<GameObject> Objects => objects.Where(g => g && !g.prefab);
@@ -397,6 +397,7 @@ namespace UnityEngine
 				return false;
 			}
 			co.waitUntil = co.routine.Current is WaitForSeconds w ? Time.time + w.seconds : 0;
+			co.frame = frameCount;
 			return true;
 		}
 
@@ -409,6 +410,7 @@ namespace UnityEngine
 			Input.next = new HashSet<KeyCode>();
 			Time.deltaTime = dt;
 			Time.time += dt;
+			frameCount++;
 			foreach (MonoBehaviour b in Live().Where(b => !b.started))
 			{
 				b.started = true;
@@ -417,7 +419,7 @@ namespace UnityEngine
 			foreach (string m in new[] { "FixedUpdate", "Update" })
 				foreach (MonoBehaviour b in Live().Where(b => b.started)) Call(b, m);
 			foreach (Coroutine co in coroutines.ToList())
-				if (co.waitUntil <= Time.time && !Step(co)) coroutines.Remove(co);
+				if (co.frame < frameCount && co.waitUntil <= Time.time && !Step(co)) coroutines.Remove(co);
 			foreach (GameObject cam in objects.Where(g => g.GetComponent(typeof(Camera)) && g.activeInHierarchy).ToList())
 				foreach (string m in new[] { "OnPreRender", "OnPostRender" })
 					foreach (Component c in cam.components.OfType<Behaviour>().Where(c => c.enabled).ToList()) Call(c, m);

@@ -25,15 +25,3 @@ namespace Boo.Lang.Runtime
 		public static bool EqualityOperator(object a, object b) => Equals(a, b);
 	}
 }
-
-namespace Steamworks
-{
-	// Stand-in for the Steam achievement service (not rebuilt): remembers what was set and stored.
-	public static class SteamUserStats
-	{
-		public static HashSet<string> achievements = new HashSet<string>();
-		public static int stored;
-		public static bool SetAchievement(string name) => achievements.Add(name);
-		public static bool StoreStats() => ++stored > 0;
-	}
-}

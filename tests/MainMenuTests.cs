@@ -18,4 +18,20 @@ public class MainMenuTests
 		Assert.True(mS.uhrzeit > 360);
 		Assert.DoesNotContain("menus[", Game.Run("screen"));
 	}
+
+	[Fact]
+	public void NewDayGivesTenantsWhileDemandLastsAndCollectsTheirRent()
+	{
+		Game.Start();
+		Game.Run("click mainMenuScript.BUTTON_NewGame", "set mainMenuScript.elementsOptions 50 true", "click mainMenuScript.BUTTON_NewGame_Start", "wait 1");
+		mainScript mS = Game.Get<mainScript>();
+		mS.markt_office_m = 3;
+		mS.uhrzeit = 1439;
+		long money = mS.money;
+		Game.Run("wait 0.2");
+		objectScript[] offices = Game.Get<mapScript>().arrayObjectScripts.Where(o => o.typ == 3).ToArray();
+		Assert.Equal((2, 3, 0), (mS.day, offices.Count(o => o.myMieter), mS.markt_office_m));
+		Assert.Equal(money + 3 * offices[0].miete, mS.money);
+		Assert.True(Game.Get<menuScript>().sfx[12].isPlaying);
+	}
 }
