@@ -55,7 +55,8 @@ public static class Host
 				if (m.Invoke(c, args) is IEnumerator e) ((MonoBehaviour)c).StartCoroutine(e);
 				break;
 			case "set":
-				GameObject go = ((GameObject[])Script(target[0]).GetType().GetField(target[1]).GetValue(Script(target[0])))[int.Parse(w[2])];
+				Component owner = Script(target[0]);
+				GameObject go = ((GameObject[])owner.GetType().GetField(target[1]).GetValue(owner))[int.Parse(w[2])];
 				string v = w[3];
 				foreach (Component ui in go.components)
 					if (ui is Toggle t) t.isOn = bool.Parse(v);

@@ -94,13 +94,18 @@ public class mainScript : MonoBehaviour
 				if (d > 0)
 				{
 					f.SetValue(this, d - 1);
-					o.myMieter = new GameObject("Mieter");
-					o.myMieter.transform.SetParent(o.transform, false);
+					SetMieter(o);
 					if (settings_.newMieterSound) menuS_.PlaySound(12, false);
 				}
 			}
 			if (o.myMieter) AddMoney(o.miete, 0);
 		}
+	}
+
+	public virtual void SetMieter(objectScript o)
+	{
+		o.myMieter = new GameObject("Mieter");
+		o.myMieter.transform.SetParent(o.transform, false);
 	}
 
 	public virtual bool IsNight()

@@ -80,11 +80,7 @@ public class saveScript : MonoBehaviour
 			o.constructTimer = timer[i];
 			o.isOnRenovierung = (flags[i] & 1) != 0;
 			o.isAbgebrannt = (flags[i] & 2) != 0;
-			if ((flags[i] & 4) != 0)
-			{
-				o.myMieter = new GameObject("Mieter");
-				o.myMieter.transform.SetParent(o.transform, false);
-			}
+			if ((flags[i] & 4) != 0) mS_.SetMieter(o);
 		}
 		auftragsS_.auftragID = r.ReadArray<int>("auftragID");
 		auftragsS_.auftragXP = r.ReadArray<int>("auftragXP");
