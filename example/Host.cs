@@ -9,8 +9,9 @@ using UnityEngine.UI;
 
 public static class Host
 {
-	public static void Main()
+	public static void Main(string[] args)
 	{
+		Scenes.debug = args.Contains("debug");
 		Start();
 		string line;
 		while (!Application.hasQuit && (line = Console.ReadLine()) != null)
@@ -34,7 +35,17 @@ public static class Host
 	public static Component Script(string name) =>
 		Engine.Objects.SelectMany(g => g.components).FirstOrDefault(c => c.GetType().Name == name && c);
 
-	// One typed line: wait S, key NAME, click Script.Method [args], set Script.array N value, screen.
+	static GameObject hovered;
+
+	// The pointer's enter or leave on a UI object: its scripts' handlers and the event triggers the scene binds.
+	static void Pointer(GameObject go, bool enter)
+	{
+		foreach (Component c in go.components.ToList())
+			Engine.Call(c, c is buttonScript ? (enter ? "ButtonEnter" : "ButtonExit") : enter ? "PointerEnter" : "PointerExit");
+		if (Scenes.triggers.TryGetValue(go, out Action<bool> trigger)) trigger(enter);
+	}
+
+	// One typed line: wait S, key NAME, click Script.Method [args], set Script.array N value, mouse X Y, hover NAME, screen.
 	public static string Command(string line)
 	{
 		string[] w = line.Trim().Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
@@ -48,7 +59,20 @@ public static class Host
 			case "key":
 				Input.Press(Enum.Parse<KeyCode>(w[1]));
 				break;
+			case "mouse":
+				((menuScript)Script("menuScript")).mousePos = new Vector2(int.Parse(w[1]), int.Parse(w[2]));
+				if (hovered) Pointer(hovered, false);
+				hovered = null;
+				break;
+			case "hover":
+				GameObject over = Engine.Objects.First(g => g.name == w[1] && g.activeInHierarchy);
+				if (hovered) Pointer(hovered, false);
+				Pointer(hovered = over, true);
+				break;
 			case "click":
+				GameObject button = Engine.Objects.FirstOrDefault(g => g.name == w[1] && g.activeInHierarchy && g.GetComponent<Button>());
+				if (button && !button.GetComponent<Button>().interactable) break;
+				if (button) button.GetComponent<buttonScript>().ButtonClick();
 				Component c = Script(target[0]);
 				MethodInfo m = c.GetType().GetMethod(target[1]);
 				object[] args = m.GetParameters().Select((p, i) => Convert.ChangeType(w[2 + i], p.ParameterType)).ToArray();
@@ -57,7 +81,8 @@ public static class Host
 			case "set":
 				Component owner = Script(target[0]);
 				GameObject go = ((GameObject[])owner.GetType().GetField(target[1]).GetValue(owner))[int.Parse(w[2])];
-				string v = w[3];
+				string v = w.Length > 3 ? w[3] : "";
+				if (!go.GetComponent<Selectable>()) go.SetActive(bool.Parse(v));
 				foreach (Component ui in go.components)
 					if (ui is Toggle t) t.isOn = bool.Parse(v);
 					else if (ui is Dropdown d) d.value = int.Parse(v);
@@ -66,7 +91,7 @@ public static class Host
 					else if (ui is InputField f) f.text = v;
 				break;
 			case "screen":
-				return GameObject.Find("Canvas") is GameObject canvas ? Print(canvas, 0) : "Splash\n";
+				return GameObject.Find("Canvas") is GameObject canvas ? Print(canvas, 0) + Status() : "Splash\n";
 			default:
 				return "unknown input: " + line + "\n";
 		}
@@ -89,6 +114,25 @@ public static class Host
 			_ => ""
 		}));
 		string children = string.Concat(go.transform.children.ToList().Where(t => t.gameObject.activeSelf).Select(t => Print(t.gameObject, depth + 1)));
-		return shown.Length + children.Length == 0 ? "" : new string(' ', depth * 2) + go.name + shown + "\n" + children;
+		return new string(' ', depth * 2) + go.name + shown + "\n" + children;
 	}
+
+	// The flying money, a status line and the map that the camera looks at (17 rows by 41 cells, top row first).
+	static string Status()
+	{
+		mainScript mS = (mainScript)Script("mainScript");
+		mapScript map = (mapScript)Script("mapScript");
+		Vector3 cam = GameObject.Find("Camera").transform.position;
+		int cx = Mathf.RoundToInt(cam.x), cy = Mathf.RoundToInt(cam.y);
+		string s = string.Concat(Engine.Objects.Where(g => g.name == "FlyingMoney").Select(g => "FlyingMoney \"" + g.GetComponent<Text>().text + "\"\n")) +
+			$"{mS.GetMoney(mS.money)}  day {mS.day}  {(int)mS.uhrzeit / 60:00}:{(int)mS.uhrzeit % 60:00}  speed {mS.speed}  stars {mS.stars}  camera {cx} {cy}  " +
+			$"type colours {Engine.Objects.Count(g => g.GetComponent<typColorScript>() && g.activeInHierarchy)}\n";
+		for (int y = cy + 8; y >= cy - 8; y--)
+			s += string.Concat(Enumerable.Range(cx - 20, 41).Select(x => map.OutOfMap(x, y) ? ' ' : map.mapTypTransport[x, y] != mapScript.LEER ?
+				(map.mapObjectTransportScript[x, y].isTreppe ? '/' : '|') : map.mapID[x, y] >= 0 ? Cell(map.arrayObjectScripts.First(o => o.ID == map.mapID[x, y])) :
+				map.mapTyp[x, y] == mapScript.SAND ? '_' : '.')) + "\n";
+		return s;
+	}
+
+	static char Cell(objectScript o) => o.constructTimer < 0 ? char.ToUpper(o.kind[0]) : o.kind[0];
 }

@@ -8,6 +8,10 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
+	public static bool debug;
+	// The event triggers that the scene binds to the pointer's enter (true) and leave (false) on an object.
+	public static Dictionary<GameObject, Action<bool>> triggers = new Dictionary<GameObject, Action<bool>>();
+
 	public static void Register()
 	{
 		SceneManager.scenes["splash"] = () => new GameObject("Splash", typeof(splashScript));
@@ -25,7 +29,7 @@ public static class Scenes
 		"15:32-35,60,64,73;7:21,54,55,63;8:20,56,57,62;9:22;10:23;12:24;17:59";
 
 	const string MenuButtons = "1:NewGame,InGame_Load,Options,Credits,LeaveGame;2:LeaveGame_Yes,LeaveGame_No;3:CreditsExit;4:Options_Yes,Options_No;" +
-		"5:NewGame_Start,NewGame_RandomName,Spieleinstellungen,NewGame_No;6:InGame_Abbrechen,InGame_Save,InGame_Load,Options,LeaveGame,ExitToOs;" +
+		"5:NewGame_RandomName,NewGame_No;6:InGame_Abbrechen,InGame_Save,InGame_Load,Options,LeaveGame,ExitToOs;" +
 		"7:Save_Abbrechen;8:Load_Abbrechen;9:Save_Delete_Yes,Save_Delete_No;10:Load_Delete_Yes,Load_Delete_No;12:Ueberschreiben_Yes,Ueberschreiben_No;" +
 		"15:Spieleinstellungen_Yes;17:Optionen_Uebernehmen_Yes,Optionen_Uebernehmen_No;18:ExitToOs_Yes,ExitToOs_No";
 
@@ -93,10 +97,11 @@ public static class Scenes
 
 	static void Game()
 	{
+		triggers.Clear();
 		GameObject main = new GameObject("Main", typeof(mainScript), typeof(menuScript), typeof(mapScript), typeof(settingsScript), typeof(saveScript),
 			typeof(textScript), typeof(loadTextFiles), typeof(auftragsScript), typeof(musicScript), typeof(weatherScript), typeof(mainMenuScript), typeof(achivementsScript));
 		GameObject cam = new GameObject("Camera", typeof(Camera), typeof(cameraScript), typeof(CameraRenderSettings), typeof(Animation));
-		cam.transform.position = new Vector3(160, 20, -60);
+		cam.transform.position = new Vector3(140, 16, -60);
 		((CameraRenderSettings)cam.GetComponent(typeof(CameraRenderSettings))).ambientLight = new Color(0.5f, 0.5f, 0.6f);
 		new GameObject("STEAMMANAGER", typeof(SteamScript));
 		new GameObject("SFX_Click", typeof(AudioSource));
@@ -113,6 +118,7 @@ public static class Scenes
 		}
 
 		mainScript mS = (mainScript)main.GetComponent(typeof(mainScript));
+		mS.DEBUG = debug;
 		mS.prefabMisc = new[] { null, null, null, null, null, light };
 		mS.backgrounds = new[] { new GameObject("Background_City"), new GameObject("Background_Mountains") };
 		foreach (GameObject b in mS.backgrounds) b.SetActive(false);
@@ -129,7 +135,11 @@ public static class Scenes
 		Nest(menu.guiObjects, menu.guiObjects, GuiNest);
 		foreach (GameObject g in menu.guiObjects) g.SetActive(g.transform.parent != canvas);
 		foreach (int i in Range(GuiOn)) menu.guiObjects[i].SetActive(true);
-		foreach (int i in Range("181-183")) menu.guiObjects[i].AddComponent(typeof(auftragSlotScript));
+		foreach (int i in Range("181-183"))
+		{
+			menu.guiObjects[i].AddComponent(typeof(auftragSlotScript));
+			triggers[menu.guiObjects[i]] = enter => (enter ? (Action<int>)menu.PointerEnter_Auftrag : menu.PointerExit_Auftrag)(i - 181);
+		}
 		GameObject unlockImage = Ui("Image", menu.guiObjects[40].transform);
 		Ui("Icon_ObjectPic", unlockImage.transform, typeof(Image));
 		Ui("Text_Unlock", menu.guiObjects[40].transform, typeof(Text));
@@ -150,7 +160,7 @@ public static class Scenes
 		mm.menus = Enumerable.Range(0, 19).Select(i => Ui("menus[" + i + "]", canvas)).ToArray();
 		foreach (GameObject m in mm.menus) m.SetActive(false);
 		foreach (string[] entry in MenuButtons.Split(';').Select(e => e.Split(':')))
-			foreach (string method in entry[1].Split(',')) Ui("mainMenuScript.BUTTON_" + method, mm.menus[int.Parse(entry[0])].transform, typeof(Button));
+			foreach (string method in entry[1].Split(',')) Add(Ui("mainMenuScript.BUTTON_" + method, mm.menus[int.Parse(entry[0])].transform), 'B');
 		mm.elementsOptions = Array("elementsOptions", 84, OptKinds, canvas);
 		Nest(mm.menus, mm.elementsOptions, OptNest);
 		foreach (int i in Range("75-83")) mm.elementsOptions[i].transform.SetParent(mm.elementsOptions[29].transform, false);
@@ -161,9 +171,14 @@ public static class Scenes
 				if (i > 0 || list == mm.elementsOptions[56])
 					Add(Ui("Button_Slot" + i + "Delete", Add(Ui("Button_Slot" + i, list.transform), 'B').transform), 'B');
 		((Dropdown)mm.elementsOptions[26].GetComponent(typeof(Dropdown))).options = new[] { "English", "Deutsch" }.Select(t => new Dropdown.OptionData(t)).ToList();
+		foreach (int i in new[] { 18, 44, 51 }) mm.elementsOptions[i].SetActive(false);
 		mm.elementsOptions[18] = mm.elementsOptions[16];
 		foreach (string[] h in Handlers.Split(',').Select(e => e.Split(':'))) Bind(mm.elementsOptions[int.Parse(h[1])], mm, h[0]);
 		Bind(menu.guiObjects[51], menu, "TOGGLE_TypColor");
+		Bind(menu.guiObjects[419], main.GetComponent(typeof(mapScript)), "UpdateRoomAuswirkungen");
+		menu.guiObjects[52].name = "menuScript.BUTTON_UpdateLift";
+		mm.elementsOptions[30].name = "mainMenuScript.BUTTON_NewGame_Start";
+		mm.elementsOptions[31].name = "mainMenuScript.BUTTON_Spieleinstellungen";
 		mm.submenus = Enumerable.Range(0, 3).Select(i => Ui("submenus[" + i + "]", mm.menus[4].transform)).ToArray();
 		Ui("CreditsText", mm.menus[3].transform, typeof(Text), typeof(creditsScroll)).GetComponent<Text>().text = "Tower Tycoon - a game by the tower team";
 		mm.scenarioDays = new[] { 0, 30 };

@@ -33,6 +33,7 @@ public class mainScript : MonoBehaviour
 	public int markt_wohnung_k;
 	public int markt_wohnung_m;
 	public int markt_wohnung_g;
+	private static readonly int[] STAR_ROOMS = { 14, 60, 57, 26, 31, 33, 24, 19, 129, 27, 12, 58, 139, 28, 136 };
 	public bool DEMOMODE = true;
 	public bool DEBUG;
 	public bool hasSondereinstellungen;
@@ -68,19 +69,20 @@ public class mainScript : MonoBehaviour
 	{
 		if (backToMainMenu) SceneManager.LoadScene("s001");
 		if (DEMOMODE) return;
-		uhrzeit += Time.deltaTime * speed * 10;
+		uhrzeit += Time.deltaTime * speed * (settings_.fastNight && IsNight() ? 30 : 10);
 		if (uhrzeit < 1440) return;
 		uhrzeit -= 1440;
 		day++;
 		wochentag = (wochentag + 1) % 7;
-		saveS_.SaveGame(0);
 		UpdateMieter();
 		mapScript_.UpdateRoomAuswirkungen();
+		UpdateStars();
 		if (scenario > 0 && --scenario_days <= 0)
 		{
 			speed = 0;
 			menuS_.Init_Menu_ScenarioEnd();
 		}
+		saveS_.SaveGame(0);
 	}
 
 	public virtual void UpdateMieter()
@@ -100,6 +102,25 @@ public class mainScript : MonoBehaviour
 			}
 			if (o.myMieter) AddMoney(o.miete, 0);
 		}
+	}
+
+	// The rooms that each star needs, three a star, as the stars tooltip lists them.
+	public virtual void UpdateStars()
+	{
+		if (stars >= 5) return;
+		int mieter = 0;
+		int prestige = 0;
+		foreach (objectScript o in mapScript_.arrayObjectScripts)
+		{
+			if (o.myMieter) mieter++;
+			if (!o.IsTransport() && o.constructTimer < 0 && o.amountBeschwerden == 0) prestige++;
+		}
+		if (mieter < starUnlockAmount[stars] || prestige < starUnlockAmountPrestige[stars]) return;
+		for (int i = 0; i < 3 * stars + 3; i++)
+			if (!Array.Exists(mapScript_.arrayObjectScripts, o => o.typ == STAR_ROOMS[i] && o.constructTimer < 0)) return;
+		stars++;
+		menuS_.ShowNewStar();
+		for (int i = 3 * stars; i < 3 * stars + 3 && i < STAR_ROOMS.Length; i++) menuS_.AddUnlock(STAR_ROOMS[i]);
 	}
 
 	public virtual void SetMieter(objectScript o)

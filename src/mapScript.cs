@@ -123,9 +123,7 @@ public class mapScript : MonoBehaviour
 
 	public virtual bool Hat(string service)
 	{
-		for (int t = 0; t < 152; t++)
-			if (anzahl[t] > 0 && tab[t][2] == service) return true;
-		return false;
+		return objs.Exists(o => o.constructTimer < 0 && tab[o.typ][2] == service);
 	}
 
 	public virtual void UpdateRoomAuswirkungen()

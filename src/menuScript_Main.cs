@@ -63,6 +63,11 @@ public partial class menuScript : MonoBehaviour
 		ShowUnlock();
 	}
 
+	public virtual void BUTTON_Speed(int i)
+	{
+		mS_.speed = i;
+	}
+
 	public virtual void ButtonBuildTyp(int typ)
 	{
 		ButtonPick();
@@ -110,6 +115,12 @@ public partial class menuScript : MonoBehaviour
 		}
 		mS_.AddMoney(-s.GetKaufpreis(), 0);
 		mapScript_.CreateObject(s.typ, x, y, false);
+		int a = Array.IndexOf(auftragsS_.auftragID, s.typ);
+		if (a < 0) yield break;
+		mS_.AddMoney(auftragsS_.GetAuftragMoney(a), 0);
+		mS_.xp += auftragsS_.auftragXP[a];
+		auftragsS_.auftragID[a] = -1;
+		if (Array.TrueForAll(auftragsS_.auftragID, id => id == -1)) auftragsS_.SetNewAuftraege();
 	}
 
 	public virtual IEnumerator ShowBuildErrorText(string text)
@@ -131,6 +142,8 @@ public partial class menuScript : MonoBehaviour
 
 	public virtual void InitLiftMenu(objectScript lift, bool b)
 	{
+		guiObjects[45].SetActive(lift);
+		if (!lift) return;
 		((Text)guiObjects[53].GetComponent(typeof(Text))).text = mS_.RoomName(lift.typ, false) + "\n" + tS_.text[606].Replace("<MIN>", (lift.ErmittleLiftMinEtage() - 10).ToString()).Replace("<MAX>", (lift.ErmittleLiftMaxEtage() - 10).ToString());
 		((Button)guiObjects[52].GetComponent(typeof(Button))).interactable = lift.typ == 6 || lift.typ == 113 || lift.typ == 35 || lift.typ == 114 || lift.typ == 34;
 	}
@@ -141,7 +154,7 @@ public partial class menuScript : MonoBehaviour
 		int y = (int)mousePos.y;
 		if (mapScript_.OutOfMap(x, y)) return;
 		objectScript o = mapScript_.mapObjectTransportScript[x, y];
-		if (o)
+		if (o && (!b || mapScript_.mapID[x, y] == -1))
 		{
 			if (o.isTreppe) guiObjects[47].SetActive(true);
 			else

@@ -40,7 +40,9 @@ public class objectScript : MonoBehaviour
 	{
 		if (constructTimer < 0) return;
 		constructTimer -= Time.deltaTime * menuScript_.mS_.speed;
-		if (constructTimer < 0) constructTimer = -1;
+		if (constructTimer >= 0) return;
+		constructTimer = -1;
+		menuScript_.mapScript_.UpdateRoomAuswirkungen();
 	}
 
 	public virtual int GetX()

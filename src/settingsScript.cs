@@ -69,11 +69,14 @@ public class settingsScript : MonoBehaviour
 		{
 			settingsScript d = new settingsScript();
 			foreach (FieldInfo f in Felder()) f.SetValue(this, f.GetValue(d));
-			return;
 		}
-		ES2Reader r = ES2Reader.Create("settings.txt");
-		foreach (FieldInfo f in Felder()) saveScript.Lies(r, this, f);
-		r.Dispose();
+		else
+		{
+			ES2Reader r = ES2Reader.Create("settings.txt");
+			foreach (FieldInfo f in Felder()) saveScript.Lies(r, this, f);
+			r.Dispose();
+		}
+		StartCoroutine(SetSettings());
 	}
 
 	public virtual void SaveSettings()

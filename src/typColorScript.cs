@@ -5,6 +5,11 @@ using UnityEngine.UI;
 [Serializable]
 public class typColorScript : MonoBehaviour
 {
+	public virtual void Start()
+	{
+		UpdateMe();
+	}
+
 	public virtual void UpdateMe()
 	{
 		menuScript menuS_ = ((objectScript)transform.root.gameObject.GetComponent(typeof(objectScript))).menuScript_;

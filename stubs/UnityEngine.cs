@@ -306,7 +306,7 @@ namespace UnityEngine
 	{
 		public static int width = 1920, height = 1080;
 		public static bool fullScreen = true;
-		public static Resolution currentResolution => new Resolution { width = 1920, height = 1080 };
+		public static Resolution currentResolution => new Resolution { width = fullScreen ? width : 1920, height = fullScreen ? height : 1080 };
 		public static Resolution[] resolutions => new[] { (1024, 768), (1280, 720), (1600, 900), (1920, 1080) }
 			.Select(r => new Resolution { width = r.Item1, height = r.Item2 }).ToArray();
 

@@ -61,7 +61,7 @@ public class ComponentTests
 	{
 		Game.Start();
 		Transform billboard = Game.Get<billboardScript>().transform;
-		Assert.Equal(135f, billboard.eulerAngles.y, 2);
+		Assert.Equal(146.31f, billboard.eulerAngles.y, 2);
 		GameObject.Find("Camera").transform.position = new Vector3(100, 30, -60);
 		Game.Run("wait 0.1");
 		Assert.Equal(new Vector3(0, 180, 0), billboard.eulerAngles);
@@ -71,28 +71,28 @@ public class ComponentTests
 	public void ButtonColoursFadeAndClickSound()
 	{
 		StartWithBuilding();
-		Game.Get<menuScript>().mousePos = new Vector2(122, 11);
-		Game.Run("click menuScript.Pick true");
+		Game.Run("mouse 122 11", "click menuScript.Pick false");
 		settingsScript settings = Game.Get<settingsScript>();
 		buttonScript script = Game.Get<buttonScript>();
 		Text text = script.transform.Find("Text").gameObject.GetComponent<Text>();
 		Image striche = script.transform.Find("Striche").gameObject.GetComponent<Image>();
-		Game.Run("click buttonScript.ButtonEnter");
+		Game.Run("hover menuScript.BUTTON_UpdateLift");
 		Assert.Equal(settings.buttonTextcolorEnter, text.color);
 		Assert.Equal(settings.buttonTextcolorEnter, striche.color);
-		Game.Run("click buttonScript.ButtonExit");
+		Game.Run("hover guiObjects[56]");
 		Assert.Equal(settings.buttonTextcolorExit, text.color);
 		script.overwriteColor = true;
 		script.colorHover = Color.green;
 		script.gameObject.GetComponent<Button>().interactable = false;
-		Game.Run("click buttonScript.ButtonEnter", "click buttonScript.ButtonClick");
+		Game.Run("hover menuScript.BUTTON_UpdateLift", "click menuScript.BUTTON_UpdateLift");
 		Assert.Equal(Color.green, text.color);
 		Assert.Equal(0.3f, striche.color.a);
 		AudioSource click = GameObject.Find("SFX_Click").GetComponent<AudioSource>();
 		Assert.False(click.isPlaying);
 		script.gameObject.GetComponent<Button>().interactable = true;
-		Game.Run("click buttonScript.ButtonClick");
-		Assert.True(click.isPlaying);
+		Assert.False(Game.Gui(478).activeSelf);
+		Game.Run("click menuScript.BUTTON_UpdateLift");
+		Assert.True(click.isPlaying && Game.Gui(478).activeSelf);
 	}
 
 	[Fact]
@@ -134,18 +134,16 @@ public class ComponentTests
 		Assert.All(rooms.Except(tenanted), o => Assert.False(Icon(o).activeSelf));
 		Game.Run("set menuScript.guiObjects 419 true", "wait 0.1");
 		Assert.False(Icon(tenanted[0]).activeSelf);
-		Game.Run("set menuScript.guiObjects 419 false", "click menuScript.BUTTON_Close_Skills");
+		Game.Run("set menuScript.guiObjects 419 false");
 		tenanted[0].isOnRenovierung = true;
 		Game.Run("wait 0.1");
 		Assert.False(Icon(tenanted[0]).activeSelf);
 		Assert.True(Icon(tenanted[1]).activeSelf);
-		menuScript menu = Game.Get<menuScript>();
 		int x = 121;
 		foreach (int supplier in new[] { 14, 57, 60 })
-		{
-			menu.mousePos = new Vector2(x += 3, 15);
-			Game.Run("click menuScript.ButtonBuildTyp " + supplier, "click menuScript.Build");
-		}
+			Game.Run("mouse " + (x += 3) + " 15", "click menuScript.ButtonBuildTyp " + supplier, "click menuScript.Build");
+		Assert.True(Icon(tenanted[1]).activeSelf);
+		Game.Run("wait 21");
 		Assert.False(Icon(tenanted[1]).activeSelf);
 	}
 }

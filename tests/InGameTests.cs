@@ -18,8 +18,7 @@ public class InGameTests
 
 	static void Click(string method, int x, int y)
 	{
-		M.mousePos = new Vector2(x, y);
-		Game.Run("click menuScript." + method);
+		Game.Run("mouse " + x + " " + y, "click menuScript." + method);
 	}
 
 	static void Build(int typ, int x, params int[] floors)
@@ -32,7 +31,7 @@ public class InGameTests
 
 	static void Upgrade(int x, string answer)
 	{
-		Click("Pick true", x, 12);
+		Click("Pick false", x, 12);
 		Game.Run("click menuScript.BUTTON_UpdateLift", "click menuScript.BUTTON_UpdateLift_" + answer, "wait 1");
 	}
 
@@ -67,15 +66,15 @@ public class InGameTests
 	}
 
 	[Fact]
-	public void TypeColoursFollowTheToggleAndDropDemolishedRooms()
+	public void TypeColoursFollowTheToggleFromTheStartAndDropDemolishedRooms()
 	{
 		Tower();
-		Game.Run("set menuScript.guiObjects 51 false", "click menuScript.TOGGLE_TypColor");
-		Assert.All(Map.arrayObjectScripts, o => Assert.False(o.transform.Find("TypColor").gameObject.activeSelf));
+		Build(3, 121, 15);
+		Assert.Contains("type colours 0\n", Game.Run("wait 0.1", "screen"));
 		int n = Map.arrTypColorScript.length;
-		Game.Run("click menuScript.DemolishObject 50 false", "set menuScript.guiObjects 51 true", "click menuScript.TOGGLE_TypColor");
+		Game.Run("click menuScript.DemolishObject 50 false", "set menuScript.guiObjects 51 true");
 		Assert.Equal(n - 1, Map.arrTypColorScript.length);
-		Assert.All(Map.arrayObjectScripts, o => Assert.True(o.transform.Find("TypColor").gameObject.activeSelf));
+		Assert.Contains("type colours " + (n - 1) + "\n", Game.Run("screen"));
 	}
 
 	[Fact]
@@ -126,6 +125,11 @@ public class InGameTests
 		Assert.Equal(new[] { 113, 113, 5, 5, 113 }, Shaft(125));
 		Assert.Equal(new[] { 113, 113, 5, 5, 0 }, Shaft(131));
 		Assert.Equal(new[] { 113, 113, 113, 113, 113 }, Shaft(137));
+		Build(5, 143, 10);
+		Build(6, 142, 10, 11, 12, 13, 14);
+		Game.Run("set menuScript.guiObjects 480 false");
+		Upgrade(142, "Ja");
+		Assert.False(On(45) || On(477));
 	}
 
 	[Fact]
@@ -154,8 +158,7 @@ public class InGameTests
 		Game.Run("click menuScript.BUTTON_Close_Skills");
 		Assert.False(On(96));
 		Assert.True(room.keinStrom);
-		Game.Gui(112).SetActive(true);
-		Game.Run("click menuScript.BUTTON_Close_Statistics_Miete");
+		Game.Run("set menuScript.guiObjects 112 true", "click menuScript.BUTTON_Close_Statistics_Miete");
 		Assert.True(On(104) && !On(112));
 	}
 
@@ -168,10 +171,8 @@ public class InGameTests
 		Assert.False(Main.unlock[12]);
 		Assert.True(Main.unlock[57]);
 		Assert.Contains("Icon_ObjectPic (image Pic14)\n    Text_Unlock \"Power station unlocked!\"", Game.Run("screen"));
-		Game.Gui(40).SetActive(false);
-		Assert.Contains("Multimedia center unlocked!", Game.Run("wait 1", "screen"));
-		Game.Gui(40).SetActive(false);
-		Game.Run("wait 1");
+		Assert.Contains("Multimedia center unlocked!", Game.Run("set menuScript.guiObjects 40 false", "wait 1", "screen"));
+		Game.Run("set menuScript.guiObjects 40 false", "wait 1");
 		Assert.False(On(40));
 	}
 
@@ -183,7 +184,7 @@ public class InGameTests
 		Game.Run("click menuScript.ShowNewStar");
 		Assert.Contains("guiObjects[57] (image) (blinking)\n", Game.Run("screen"));
 		Assert.False(On(58));
-		string tooltip = Game.Run("click tooltipScript.PointerEnter", "screen");
+		string tooltip = Game.Run("hover guiObjects[56]", "screen");
 		Assert.Contains("Prestige <color=blue>" + Main.starUnlockAmountPrestige[1] + "</color> / Tenants <color=blue>" + Main.starUnlockAmount[1], tooltip);
 		Assert.Contains("Power station / Water works / Multimedia center / Security / Medical center / Janitor /  / </color>", tooltip);
 		Assert.Contains("★★★★★</color></size> from floor 100", tooltip);
@@ -192,8 +193,9 @@ public class InGameTests
 	[Fact]
 	public void DebugPanelFollowsTheDebugFlag()
 	{
+		Scenes.debug = true;
 		Game.Start(true);
-		Main.DEBUG = true;
+		Scenes.debug = false;
 		Assert.Contains("guiObjects[41]", Game.Run("wait 0.1", "screen"));
 		Main.DEBUG = false;
 		Game.Run("wait 0.1");
@@ -212,8 +214,10 @@ public class InGameTests
 		Game.Run("click menuScript.BUTTON_KeinMieter 2");
 		Assert.True(On(42));
 		Assert.Equal(15.5f, GameObject.Find("Camera").transform.position.y);
+		Build(5, 124, 11);
 		Game.Run("click menuScript.BUTTON_KeinMieter 0", "click menuScript.BUTTON_KeinMieter 0");
 		Assert.Equal(new Vector3(125.5f, 11.5f, -60), GameObject.Find("Camera").transform.position);
+		Assert.True(On(42) && !On(47));
 		objectScript room = Map.arrayObjectScripts[0];
 		room.isOnRenovierung = true;
 		long money = Main.money;
@@ -263,12 +267,17 @@ public class InGameTests
 		Assert.Equal("Build: Office", Game.TextOf(Game.Gui(178)));
 		Assert.Equal("$7,500", Game.TextOf(Game.Gui(351)));
 		bool[] hide = M.bufferAuftragHide;
-		Game.Run("click menuScript.PointerExit_Auftrag 0", "click menuScript.PointerEnter_Auftrag 1");
+		Game.Run("hover guiObjects[181]", "hover guiObjects[56]", "click menuScript.PointerEnter_Auftrag 1");
 		Assert.True(hide[0] && !hide[1]);
-		Game.Run("wait 0.5", "click menuScript.PointerEnter_Auftrag 0", "set menuScript.guiObjects 187 true", "click menuScript.PointerExit_Auftrag 0");
+		Game.Run("wait 0.5", "hover guiObjects[181]", "set menuScript.guiObjects 187 true", "hover guiObjects[56]");
 		Assert.False(hide[0]);
 		Game.Run("click menuScript.PointerExit_Auftrag 2", "click menuScript.EntsperreAuftragsSlots");
 		Assert.False(hide[2]);
+		a.auftragID[2] = -1;
+		(long money, int xp, int reward) = (Main.money, Main.xp, a.auftragXP[0]);
+		Build(3, 121, 10);
+		Assert.Equal((money - 7500, xp + reward), (Main.money, Main.xp));
+		Assert.DoesNotContain(-1, a.auftragID);
 	}
 
 	[Fact]

@@ -165,10 +165,10 @@ public class MenuJobsTests
 		Assert.True(Shown(6) && Shown(0) && Game.Get<mainScript>().speed == 0);
 		Play("key Escape;wait 0.1");
 		Assert.False(Game.Get<mainMenuScript>().IsMainMenuActiv());
-		Game.Gui(96).SetActive(true);
-		Play("key Escape");
+		Play("set menuScript.guiObjects 96 true;key Escape");
 		Assert.False(Shown(6));
-		Game.Gui(96).SetActive(false);
+		Play("set menuScript.guiObjects 96 false;click menuScript.BUTTON_Speed 1;wait 1");
+		Assert.Equal(1, Game.Get<mainScript>().speed);
 		Play("key Escape;click M.BUTTON_ExitToOs;click M.BUTTON_ExitToOs_No;click M.BUTTON_LeaveGame;click M.BUTTON_LeaveGame_No");
 		Assert.True(Shown(6) && !Application.hasQuit);
 		Play("click M.BUTTON_LeaveGame;click M.BUTTON_LeaveGame_Yes;wait 1;key Escape");
