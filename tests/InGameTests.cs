@@ -191,6 +191,25 @@ public class InGameTests
 	}
 
 	[Fact]
+	public void AStarNeedsTenantsPrestigeAndFinishedRoomsAndUnlocksTheNextRooms()
+	{
+		Tower();
+		(Main.markt_office_m, Main.starUnlockAmountPrestige[0]) = (3, 0);
+		Build(14, 121, 15);
+		Build(60, 124, 15);
+		Build(57, 127, 15);
+		foreach ((int tenants, int stars) in new[] { (3, 0), (4, 0), (3, 1) })
+		{
+			Main.starUnlockAmount[0] = tenants;
+			Main.uhrzeit = 1439;
+			Game.Run("wait 21");
+			Assert.Equal(stars, Main.stars);
+		}
+		Assert.True(On(62) && On(57) && !On(58) && Main.unlock[31] && Main.unlock[33]);
+		Assert.Contains("Security unlocked!", Game.Run("screen"));
+	}
+
+	[Fact]
 	public void DebugPanelFollowsTheDebugFlag()
 	{
 		Scenes.debug = true;
@@ -238,6 +257,9 @@ public class InGameTests
 		Assert.True(On(165) && !On(166));
 		Game.Run("wait 84");
 		Assert.True(On(167) && !On(165));
+		float time = Main.uhrzeit;
+		Game.Run("set mainMenuScript.elementsOptions 68 true", "wait 1");
+		Assert.InRange(Main.uhrzeit - time, 30, 31);
 	}
 
 	[Fact]

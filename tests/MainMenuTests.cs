@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -33,5 +34,6 @@ public class MainMenuTests
 		Assert.Equal((2, 3, 0), (mS.day, offices.Count(o => o.myMieter), mS.markt_office_m));
 		Assert.Equal(money + 3 * offices[0].miete, mS.money);
 		Assert.True(Game.Get<menuScript>().sfx[12].isPlaying);
+		Assert.Contains("money=" + mS.money + "\n", File.ReadAllText(Path.Combine(Application.persistentDataPath, "savegame0.txt")));
 	}
 }

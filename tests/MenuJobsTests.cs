@@ -79,14 +79,16 @@ public class MenuJobsTests
 	[Fact]
 	public void OptionsAreKeptOnlyWhenConfirmedInTime()
 	{
+		Screen.SetResolution(1920, 1080, true);
 		Game.Start();
-		const string change = "click M.BUTTON_Options;set M.elementsOptions 3 true;click M.TOGGLE_DisableSound;set M.elementsOptions 26 1;click M.BUTTON_Options_Yes";
-		Play(change + ";wait 16");
+		const string change = "click M.BUTTON_Options;set M.elementsOptions 3 true;click M.TOGGLE_DisableSound;set M.elementsOptions 26 1";
+		Play(change + ";click M.BUTTON_Options_Yes;wait 16");
 		Assert.True(Shown(1) && !Game.Get<settingsScript>().soundDisabled);
-		Play(change + ";click M.BUTTON_Optionen_Uebernehmen_Yes");
+		Play(change + ";set M.elementsOptions 15 0;click M.BUTTON_Options_Yes;click M.BUTTON_Optionen_Uebernehmen_Yes");
 		Assert.Equal("Freies Spiel", Game.Get<textScript>().scenario[0]);
-		Play("click M.BUTTON_Options;set M.elementsOptions 3 false;click M.TOGGLE_DisableSound;key Escape");
+		Play("click M.BUTTON_Options;set M.elementsOptions 3 false;click M.TOGGLE_DisableSound;set M.elementsOptions 15 2;click M.BUTTON_Options_Yes;key Escape");
 		Assert.True(Shown(1) && Game.Get<settingsScript>().soundDisabled && Game.Option(3).GetComponent<Toggle>().isOn);
+		Assert.Equal((1280, 0), (Screen.width, Game.Option(15).GetComponent<Dropdown>().value));
 	}
 
 	[Fact]
