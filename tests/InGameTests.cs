@@ -81,15 +81,15 @@ public class InGameTests
 	public void DemolishingARoomPaysBackAllWhileBuildingAndAQuarterAfter()
 	{
 		Game.Start(true);
-		Build(3, 121, 10);
-		Assert.Equal(85000, Main.money);
+		Build(7, 121, 10);
+		Assert.Equal(80000, Main.money);
 		Game.Run("click menuScript.DemolishObject 0 true");
 		Assert.Equal(100000, Main.money);
-		Assert.Equal("$15,000", Engine.Objects.Select(g => g.GetComponent<Text>()).Last(t => t).text);
+		Assert.Contains("FlyingMoney \"$20,000\"", Game.Run("screen"));
 		Assert.Equal(-1, Map.mapID[123, 10]);
-		Build(3, 121, 10);
+		Build(7, 121, 10);
 		Game.Run("wait 21", "click menuScript.DemolishObject 1 true");
-		Assert.Equal(88750, Main.money);
+		Assert.Equal(85000, Main.money);
 	}
 
 	[Fact]
@@ -266,13 +266,13 @@ public class InGameTests
 	public void PlotsArePaidRefusedWhenOwnedOrTooExpensiveAndNeededForBuilding()
 	{
 		Game.Start(true);
-		Build(3, 201, 10);
+		Build(7, 201, 10);
 		Assert.Contains("You can only build on your own plots", Game.Run("screen"));
 		Game.Run("click menuScript.BUTTON_KaufeGrundstueck 5");
 		Assert.Equal(50000, Main.money);
 		Assert.Contains("You already own this plot", Game.Run("click menuScript.BUTTON_KaufeGrundstueck 5", "screen"));
-		Build(3, 201, 10);
-		Assert.Equal(35000, Main.money);
+		Build(7, 201, 10);
+		Assert.Equal(30000, Main.money);
 		Assert.Contains("Not enough money", Game.Run("click menuScript.BUTTON_KaufeGrundstueck 6", "screen"));
 		Assert.False(Main.grundstuecke[6]);
 	}
