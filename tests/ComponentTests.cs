@@ -73,7 +73,7 @@ public class ComponentTests
 		StartWithBuilding();
 		Game.Run("mouse 122 11", "click menuScript.Pick false");
 		settingsScript settings = Game.Get<settingsScript>();
-		buttonScript script = Game.Get<buttonScript>();
+		buttonScript script = Game.Gui(52).GetComponent<buttonScript>();
 		Text text = script.transform.Find("Text").gameObject.GetComponent<Text>();
 		Image striche = script.transform.Find("Striche").gameObject.GetComponent<Image>();
 		Game.Run("hover menuScript.BUTTON_UpdateLift");
