@@ -160,7 +160,6 @@ public partial class menuScript : MonoBehaviour
 			else
 			{
 				selected_Update_Panel_Lift = o;
-				guiObjects[45].SetActive(true);
 				InitLiftMenu(o, b);
 			}
 			return;
