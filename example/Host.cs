@@ -70,8 +70,11 @@ public static class Host
 				Pointer(hovered = over, true);
 				break;
 			case "click":
-				GameObject button = Engine.Objects.FirstOrDefault(g => g.name == w[1] && g.activeInHierarchy && g.GetComponent<Button>());
-				if (button && !button.GetComponent<Button>().interactable) break;
+				// The scene's buttons that stand for this click: a click does nothing unless one of them is shown and enabled.
+				string call = string.Join(" ", w.Skip(1));
+				GameObject[] buttons = Engine.Objects.Where(g => g.GetComponent<Button>() && (Scenes.clicks.TryGetValue(g, out string s) ? s == call : g.name == w[1])).ToArray();
+				GameObject button = buttons.FirstOrDefault(g => g.activeInHierarchy && g.GetComponent<Button>().interactable);
+				if (buttons.Length > 0 && !button) break;
 				if (button) button.GetComponent<buttonScript>().ButtonClick();
 				Component c = Script(target[0]);
 				MethodInfo m = c.GetType().GetMethod(target[1]);

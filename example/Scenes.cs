@@ -11,6 +11,8 @@ public static class Scenes
 	public static bool debug;
 	// The event triggers that the scene binds to the pointer's enter (true) and leave (false) on an object.
 	public static Dictionary<GameObject, Action<bool>> triggers = new Dictionary<GameObject, Action<bool>>();
+	// The click that a scene button stands for where its name does not say it (the save and load lists' slots).
+	public static Dictionary<GameObject, string> clicks = new Dictionary<GameObject, string>();
 
 	public static void Register()
 	{
@@ -98,6 +100,7 @@ public static class Scenes
 	static void Game()
 	{
 		triggers.Clear();
+		clicks.Clear();
 		GameObject main = new GameObject("Main", typeof(mainScript), typeof(menuScript), typeof(mapScript), typeof(settingsScript), typeof(saveScript),
 			typeof(textScript), typeof(loadTextFiles), typeof(auftragsScript), typeof(musicScript), typeof(weatherScript), typeof(mainMenuScript), typeof(achivementsScript));
 		GameObject cam = new GameObject("Camera", typeof(Camera), typeof(cameraScript), typeof(CameraRenderSettings), typeof(Animation));
@@ -169,7 +172,12 @@ public static class Scenes
 		for (int i = 0; i < 21; i++)
 			foreach (GameObject list in new[] { mm.elementsOptions[56], mm.elementsOptions[54] })
 				if (i > 0 || list == mm.elementsOptions[56])
-					Add(Ui("Button_Slot" + i + "Delete", Add(Ui("Button_Slot" + i, list.transform), 'B').transform), 'B');
+				{
+					GameObject slot = Add(Ui("Button_Slot" + i, list.transform), 'B');
+					string kind = list == mm.elementsOptions[56] ? "Load" : "Save";
+					clicks[slot] = "mainMenuScript.BUTTON_" + kind + "Game " + i;
+					clicks[Add(Ui("Button_Slot" + i + "Delete", slot.transform), 'B')] = "mainMenuScript.BUTTON_" + kind + "_Delete " + i;
+				}
 		((Dropdown)mm.elementsOptions[26].GetComponent(typeof(Dropdown))).options = new[] { "English", "Deutsch" }.Select(t => new Dropdown.OptionData(t)).ToList();
 		foreach (int i in new[] { 18, 44, 51 }) mm.elementsOptions[i].SetActive(false);
 		mm.elementsOptions[18] = mm.elementsOptions[16];
@@ -177,9 +185,13 @@ public static class Scenes
 		Bind(menu.guiObjects[51], menu, "TOGGLE_TypColor");
 		Bind(menu.guiObjects[419], main.GetComponent(typeof(mapScript)), "UpdateRoomAuswirkungen");
 		menu.guiObjects[52].name = "menuScript.BUTTON_UpdateLift";
+		foreach (string b in new[] { "BUTTON_UpdateLift_Ja", "BUTTON_UpdateLift_Nein" }) Add(Ui("menuScript." + b, menu.guiObjects[478].transform), 'B');
+		Add(Ui("menuScript.BuildDebugTower", menu.guiObjects[41].transform), 'B');
 		mm.elementsOptions[30].name = "mainMenuScript.BUTTON_NewGame_Start";
 		mm.elementsOptions[31].name = "mainMenuScript.BUTTON_Spieleinstellungen";
 		mm.submenus = Enumerable.Range(0, 3).Select(i => Ui("submenus[" + i + "]", mm.menus[4].transform)).ToArray();
+		mm.submenus[1].SetActive(false);
+		mm.submenus[2].SetActive(false);
 		Ui("CreditsText", mm.menus[3].transform, typeof(Text), typeof(creditsScroll)).GetComponent<Text>().text = "Tower Tycoon - a game by the tower team";
 		mm.scenarioDays = new[] { 0, 30 };
 		mm.spieleinstellungen = new bool[7];

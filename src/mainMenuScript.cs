@@ -155,7 +155,7 @@ public class mainMenuScript : MonoBehaviour
 		{
 			return;
 		}
-		bool flag2 = false;
+		bool flag2 = ((InputField)elementsOptions[19].GetComponent(typeof(InputField))).text.Length <= 0;
 		int num = ((Dropdown)elementsOptions[27].GetComponent(typeof(Dropdown))).value;
 		if (num != 0)
 		{

@@ -87,6 +87,7 @@ public partial class menuScript : MonoBehaviour
 	public virtual void EnableBuildMenu(int i)
 	{
 		for (int j = 0; j < buildMenus.Length; j++) buildMenus[j].SetActive(j == i);
+		if (i == 1) ClearTextBuildButton();
 	}
 
 	public virtual IEnumerator Build()
@@ -135,6 +136,7 @@ public partial class menuScript : MonoBehaviour
 	{
 		objectScript o = mapScript_.mapObjectTransportScript[x, y];
 		if (!o) return;
+		guiObjects[45].SetActive(false);
 		int ox = o.GetX();
 		int max = o.ErmittleLiftMaxEtage();
 		for (int i = o.ErmittleLiftMinEtage(); i <= max; i++) DemolishObject(mapScript_.mapObjectTransportScript[ox, i].ID, true);

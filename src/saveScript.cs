@@ -82,6 +82,7 @@ public class saveScript : MonoBehaviour
 			o.isAbgebrannt = (flags[i] & 2) != 0;
 			if ((flags[i] & 4) != 0) mS_.SetMieter(o);
 		}
+		mapS_.UpdateRoomAuswirkungen();
 		auftragsS_.auftragID = r.ReadArray<int>("auftragID");
 		auftragsS_.auftragXP = r.ReadArray<int>("auftragXP");
 		r.Dispose();

@@ -34,8 +34,9 @@ public class settingsScript : MonoBehaviour
 	public bool liftSound = true;
 	public bool newMieterSound = true;
 	public bool ubahnSound = true;
-	public int screenX = Screen.currentResolution.width;
-	public int screenY = Screen.currentResolution.height;
+	private static readonly Resolution START_RESOLUTION = Screen.currentResolution;
+	public int screenX = START_RESOLUTION.width;
+	public int screenY = START_RESOLUTION.height;
 	public int language;
 	public int ambience;
 	public int cpuSpeed = 2;

@@ -39,7 +39,7 @@ public class InGameTests
 	public void BuildPanelHelpersSetLabelsCharactersDropdownsAndFocus()
 	{
 		Game.Start(true);
-		Game.Run("click menuScript.EnableBuildMenu 1", "click menuScript.ClearTextBuildButton", "click menuScript.RenderGuiCharacter 1");
+		Game.Run("click menuScript.EnableBuildMenu 1", "click menuScript.RenderGuiCharacter 1");
 		string screen = Game.Run("screen");
 		Assert.Contains("guiObjects[199] \"Lifts & stairs\"", screen);
 		Assert.Contains("guiObjects[207] \"Offices\"", screen);
@@ -60,7 +60,9 @@ public class InGameTests
 	[Fact]
 	public void DebugTowerBuildsLobbyOfficesAndSkyLobbies()
 	{
+		Scenes.debug = true;
 		Game.Start(true);
+		Scenes.debug = false;
 		Game.Run("click menuScript.BuildDebugTower", "wait 25");
 		Assert.Equal(new[] { 1, 1, 0, 3, 3, 7 }, new[] { Map.mapTyp[41, 10], Map.mapTyp[279, 10], Map.mapTyp[280, 10], Map.mapTyp[41, 11], Map.mapTyp[280, 24], Map.mapTyp[41, 25] });
 	}
@@ -142,8 +144,10 @@ public class InGameTests
 		Game.Run("click menuScript.BUTTON_Wirklich_LiftAbreissen_No");
 		Assert.False(On(359));
 		Assert.Equal(new[] { 6, 6, 6, 6, 6 }, Shaft(122));
+		Click("Pick false", 122, 12);
 		Game.Run("click menuScript.Open_Wirklich_LiftAbreissen 122 12", "click menuScript.BUTTON_Wirklich_LiftAbreissen_Yes");
 		Assert.Equal(new int[5], Shaft(122));
+		Assert.False(On(45));
 		Assert.Equal(money + 10000, Main.money);
 	}
 

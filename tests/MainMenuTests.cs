@@ -10,7 +10,9 @@ public class MainMenuTests
 	public void NewFreeGameStartsFromTheMainMenu()
 	{
 		Assert.Contains("mainMenuScript.BUTTON_NewGame", Game.Start());
-		Game.Run("click mainMenuScript.BUTTON_NewGame", "set mainMenuScript.elementsOptions 19 Skyline", "set mainMenuScript.elementsOptions 39 0",
+		Game.Run("click mainMenuScript.BUTTON_NewGame", "set mainMenuScript.elementsOptions 19 ", "click mainMenuScript.BUTTON_NewGame_Start");
+		Assert.True(Game.Get<mainScript>().DEMOMODE);
+		Game.Run("set mainMenuScript.elementsOptions 19 Skyline", "set mainMenuScript.elementsOptions 39 0",
 			"set mainMenuScript.elementsOptions 50 true", "click mainMenuScript.BUTTON_NewGame_Start", "wait 2");
 		mainScript mS = Game.Get<mainScript>();
 		Assert.False(mS.DEMOMODE);

@@ -68,12 +68,17 @@ public class MenuJobsTests
 		Play("click M.BUTTON_NewGame_Start;wait 1");
 		mainScript mS = Game.Get<mainScript>();
 		Assert.Equal((1, 30, "Alpha", 250000L, false), (mS.scenario, mS.scenario_days, mS.towerName, mS.money, mS.DEMOMODE));
-		mS.stars = 2;
+		// The tooltip's rooms and as many rooms as the tenants the first star asks fill, within the markets.
+		mS.money = 1000000;
+		for (int i = 0; i < 41; i++)
+			Play("click menuScript.ButtonBuildTyp " + new[] { 14, 60, 57, 47, 2, 16, 3, 50, 17 }[i < 3 ? i : 3 + i % 6] + ";mouse " + (121 + i % 26 * 3) + " " + (15 + i / 26) + ";click menuScript.Build");
 		mS.scenario_days = 1;
-		Play("wait 110");
-		Assert.True(Game.Gui(507).activeSelf && mS.speed == 0);
-		Assert.Contains("★★☆☆☆ Small beginnings", Play("click menuScript.BUTTON_ScenarioEnd_Close;wait 1;click M.BUTTON_NewGame;set M.elementsOptions 27 1;wait 0.1;screen"));
-		Assert.Equal(2, Game.Get<settingsScript>().scenario[1]);
+		Play("wait 21");
+		mS.uhrzeit = 1439;
+		Play("wait 0.2");
+		Assert.True(Game.Gui(507).activeSelf && mS.speed == 0 && mS.stars == 1);
+		Assert.Contains("★☆☆☆☆ Small beginnings", Play("click menuScript.BUTTON_ScenarioEnd_Close;wait 1;click M.BUTTON_NewGame;set M.elementsOptions 27 1;wait 0.1;screen"));
+		Assert.Equal(1, Game.Get<settingsScript>().scenario[1]);
 	}
 
 	[Fact]
@@ -82,8 +87,8 @@ public class MenuJobsTests
 		Screen.SetResolution(1920, 1080, true);
 		Game.Start();
 		const string change = "click M.BUTTON_Options;set M.elementsOptions 3 true;click M.TOGGLE_DisableSound;set M.elementsOptions 26 1";
-		Play(change + ";click M.BUTTON_Options_Yes;wait 16");
-		Assert.True(Shown(1) && !Game.Get<settingsScript>().soundDisabled);
+		Play(change + ";set M.elementsOptions 15 1;click M.BUTTON_Options_Yes;wait 16");
+		Assert.True(Shown(1) && !Game.Get<settingsScript>().soundDisabled && Screen.width == 1920);
 		Play(change + ";set M.elementsOptions 15 0;click M.BUTTON_Options_Yes;click M.BUTTON_Optionen_Uebernehmen_Yes");
 		Assert.Equal("Freies Spiel", Game.Get<textScript>().scenario[0]);
 		Play("click M.BUTTON_Options;set M.elementsOptions 3 false;click M.TOGGLE_DisableSound;set M.elementsOptions 15 2;click M.BUTTON_Options_Yes;key Escape");
@@ -134,7 +139,8 @@ public class MenuJobsTests
 	public void LoadRestoresTheSavedGameThroughTheSceneReload()
 	{
 		Game.Start();
-		Play("click M.BUTTON_NewGame;set M.elementsOptions 50 true;click M.BUTTON_NewGame_Start;wait 110;key Escape;click M.BUTTON_InGame_Save;click M.BUTTON_SaveGame 1");
+		Play("click M.BUTTON_NewGame;set M.elementsOptions 50 true;click M.BUTTON_NewGame_Start;wait 110;click menuScript.ButtonBuildTyp 14;mouse 121 15;click menuScript.Build;click menuScript.ButtonPick;" +
+			"key Escape;click M.BUTTON_InGame_Save;click M.BUTTON_SaveGame 1");
 		mainScript mS = Game.Get<mainScript>();
 		var saved = (mS.money, mS.day, string.Join(",", mS.grundstuecke), Game.Get<mapScript>().arrayObjectScripts.Length);
 		Play("key Escape;click M.BUTTON_LeaveGame;click M.BUTTON_LeaveGame_Yes;wait 1;click M.BUTTON_InGame_Load;wait 0.1");
@@ -143,6 +149,7 @@ public class MenuJobsTests
 		mS = Game.Get<mainScript>();
 		Assert.Equal(saved, (mS.money, mS.day, string.Join(",", mS.grundstuecke), Game.Get<mapScript>().arrayObjectScripts.Length));
 		Assert.False(mS.DEMOMODE || Game.Get<mainMenuScript>().IsMainMenuActiv());
+		Assert.True(Game.Get<mapScript>().arrayObjectScripts[0].keinStrom);
 		Play("key Escape;click M.BUTTON_InGame_Load;click M.BUTTON_Load_Delete 1;click M.BUTTON_Load_Delete_Yes");
 		Assert.True(Shown(8) && Slot(56, 1) == "" && Slot(56, 0) != "");
 	}
