@@ -136,7 +136,7 @@ public partial class menuScript : MonoBehaviour
 	{
 		objectScript o = mapScript_.mapObjectTransportScript[x, y];
 		if (!o) return;
-		guiObjects[45].SetActive(false);
+		BUTTON_Close_Lift();
 		int ox = o.GetX();
 		int max = o.ErmittleLiftMaxEtage();
 		for (int i = o.ErmittleLiftMinEtage(); i <= max; i++) DemolishObject(mapScript_.mapObjectTransportScript[ox, i].ID, true);
