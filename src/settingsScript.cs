@@ -93,7 +93,7 @@ public class settingsScript : MonoBehaviour
 		Screen.SetResolution(screenX, screenY, fullscreen);
 		yield return null;
 		foreach (AudioSource a in ((musicScript)GetComponent(typeof(musicScript))).songs) a.volume = musicDisabled ? 0 : volumeMusic * volumeMaster;
-		foreach (AudioSource a in ((menuScript)GetComponent(typeof(menuScript))).sfx) a.volume = volumeSound * volumeMaster;
+		foreach (AudioSource a in ((menuScript)GetComponent(typeof(menuScript))).sfx) a.volume = soundDisabled ? 0 : volumeSound * volumeMaster;
 	}
 
 	public virtual void SetLanguage()

@@ -91,8 +91,8 @@ public class MenuJobsTests
 		Assert.True(Shown(1) && !Game.Get<settingsScript>().soundDisabled && Screen.width == 1920);
 		Play(change + ";set M.elementsOptions 15 0;click M.BUTTON_Options_Yes;click M.BUTTON_Optionen_Uebernehmen_Yes");
 		Assert.Equal("Freies Spiel", Game.Get<textScript>().scenario[0]);
-		Play("click M.BUTTON_Options;set M.elementsOptions 3 false;click M.TOGGLE_DisableSound;set M.elementsOptions 15 2;click M.BUTTON_Options_Yes;key Escape");
-		Assert.True(Shown(1) && Game.Get<settingsScript>().soundDisabled && Game.Option(3).GetComponent<Toggle>().isOn);
+		Play("click M.BUTTON_Options;set M.elementsOptions 3 false;click M.TOGGLE_DisableSound;set M.elementsOptions 15 2;click M.BUTTON_Options_Yes;key Escape;wait 0.1");
+		Assert.True(Shown(1) && Game.Get<settingsScript>().soundDisabled && Game.Option(3).GetComponent<Toggle>().isOn && Game.Get<menuScript>().sfx[12].volume == 0);
 		Assert.Equal((1280, 0), (Screen.width, Game.Option(15).GetComponent<Dropdown>().value));
 	}
 
