@@ -31,17 +31,16 @@ public partial class menuScript : MonoBehaviour
 
 	public virtual void RenderGuiCharacter(int i)
 	{
-		bool test_ = true;
 		if (!guiObjects[209].activeSelf) guiObjects[209].SetActive(true);
 		int testSwitch = i;
 		switch (testSwitch)
 		{
 			case 0:
 				if (!guiObjects[210].activeSelf) guiObjects[210].SetActive(true);
-				if (guiObjects[211].activeSelf == test_) guiObjects[211].SetActive(false);
+				if (guiObjects[211].activeSelf) guiObjects[211].SetActive(false);
 				break;
 			case 1:
-				if (guiObjects[210].activeSelf == test_) guiObjects[210].SetActive(false);
+				if (guiObjects[210].activeSelf) guiObjects[210].SetActive(false);
 				if (!guiObjects[211].activeSelf) guiObjects[211].SetActive(true);
 				break;
 		}
@@ -100,21 +99,19 @@ public partial class menuScript : MonoBehaviour
 
 	public virtual bool IsInputFieldFocus()
 	{
-		bool test_ = true;
 		for (int i = 0; i < guiInputField.Length; i++)
-			if ((bool) guiInputField[i] && ((InputField) guiInputField[i].GetComponent(typeof(InputField))).isFocused == test_)
-				return test_;
+			if ((bool) guiInputField[i] && ((InputField) guiInputField[i].GetComponent(typeof(InputField))).isFocused)
+				return true;
 		return false;
 	}
 
 	public virtual void DemolishObject(int id, bool geldZurueck)
 	{
-		bool test_ = true;
 		GameObject bufferObject = GameObject.Find(RuntimeServices.op_Addition("O_", id.ToString()));
 		if (!(bool) bufferObject) return;
 		objectScript bufferObjectScript = (objectScript) bufferObject.GetComponent(typeof(objectScript));
 		if (!(bool) bufferObjectScript) return;
-		if (geldZurueck == test_)
+		if (geldZurueck)
 		{
 			int kaufpreis = 0;
 			if (!(bufferObjectScript.constructTimer < 0)) kaufpreis = bufferObjectScript.GetKaufpreis();
@@ -172,7 +169,6 @@ public partial class menuScript : MonoBehaviour
 
 	public virtual IEnumerator BuildUpdatedLift(int x, int y, int min, int max, bool hindernis)
 	{
-		bool test_ = true;
 		int i = 0;
 		int n = 0;
 		int k = 0;
@@ -183,7 +179,7 @@ public partial class menuScript : MonoBehaviour
 			{
 				for (k = 0; k < selectedObjectScript_.myHeight; k++)
 					if (!mapScript_.OutOfMap(x + n, i + k) &&
-					    mapScript_.IsLeerOrSand(mapScript_.mapTyp[x + n, i + k]) == test_)
+					    mapScript_.IsLeerOrSand(mapScript_.mapTyp[x + n, i + k]))
 					{
 						ButtonPick();
 						EnableBuildMenu(1);
@@ -196,7 +192,7 @@ public partial class menuScript : MonoBehaviour
 		guiObjects[477].SetActive(true);
 		DemolishLift(x, min + 1);
 		yield return null;
-		if (((Toggle) guiObjects[480].GetComponent(typeof(Toggle))).isOn == test_)
+		if (((Toggle) guiObjects[480].GetComponent(typeof(Toggle))).isOn)
 		{
 			i = min - 1;
 			while (i <= max)
@@ -205,7 +201,7 @@ public partial class menuScript : MonoBehaviour
 				{
 					for (k = 0; k < selectedObjectScript_.myHeight; k++)
 						if (!mapScript_.OutOfMap(x + n, i + k) && mapScript_.mapTypTransport[x + n, i + k] != LEER &&
-						    mapScript_.mapObjectTransportScript[x + n, i + k].isTreppe == test_)
+						    mapScript_.mapObjectTransportScript[x + n, i + k].isTreppe)
 							mapScript_.mapObjectTransportScript[x + n, i + k].Demolish();
 				}
 				i += 1;
@@ -218,7 +214,7 @@ public partial class menuScript : MonoBehaviour
 			mousePos.x = x;
 			mousePos.y = i;
 			StartCoroutine(Build());
-			if (hindernis == test_ && i != min && !buildFree)
+			if (hindernis && i != min && !buildFree)
 			{
 				break;
 			}
@@ -259,7 +255,6 @@ public partial class menuScript : MonoBehaviour
 
 	public virtual void Init_Menu_ScenarioEnd()
 	{
-		bool test_ = true;
 		guiObjects[507].SetActive(true);
 		((Text) guiObjects[508].GetComponent(typeof(Text))).text = tS_.scenario[mS_.scenario];
 		((Text) guiObjects[509].GetComponent(typeof(Text))).text = mS_.level.ToString();
@@ -270,7 +265,7 @@ public partial class menuScript : MonoBehaviour
 			{
 				if (!guiObjects[510 + i].activeSelf) guiObjects[510 + i].SetActive(true);
 			}
-			else if (guiObjects[510 + i].activeSelf == test_) guiObjects[510 + i].SetActive(false);
+			else if (guiObjects[510 + i].activeSelf) guiObjects[510 + i].SetActive(false);
 		int bufferStars = mS_.stars - settings_.scenario[mS_.scenario];
 		if (bufferStars < 0) bufferStars = 0;
 		((Text) guiObjects[515].GetComponent(typeof(Text))).text = RuntimeServices.op_Addition("+", bufferStars.ToString());

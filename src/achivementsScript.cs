@@ -24,12 +24,10 @@ public class achivementsScript : MonoBehaviour
 
 	public virtual void  UnlockAchivement( int i )
 	{
-		bool success = true;
+		if(mS_.DEMOMODE) return;
+		if(mS_.hasSondereinstellungen) return;
 
-		if(mS_.DEMOMODE == success) return;
-		if(mS_.hasSondereinstellungen == success) return;
-
-		if(achArray[i] == success) return;
+		if(achArray[i]) return;
 		achArray[i] = true;
 		steam_.UnlockAchivementInSteam(i);
 	}

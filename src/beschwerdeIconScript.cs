@@ -16,11 +16,9 @@ public class beschwerdeIconScript : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		bool success = true;
-
-		if (!oS_.IsVisible() || oS_.constructTimer >= 0 || oS_.isOnRenovierung == success || !oS_.myMieter || oS_.amountBeschwerden <= 0 || ((Toggle)oS_.menuScript_.guiObjects[419].GetComponent(typeof(Toggle))).isOn == success) 
+		if (!oS_.IsVisible() || oS_.constructTimer >= 0 || oS_.isOnRenovierung || !oS_.myMieter || oS_.amountBeschwerden <= 0 || ((Toggle)oS_.menuScript_.guiObjects[419].GetComponent(typeof(Toggle))).isOn) 
 		{
-			if(this.gameObject.activeSelf == success)
+			if(this.gameObject.activeSelf)
 				gameObject.SetActive(false);
 		}
 	}

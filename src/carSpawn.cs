@@ -28,9 +28,7 @@ public class carSpawn : MonoBehaviour
 	//----------------------------UpdateRegion Start-------------------------
 	public virtual void Update()
 	{
-		bool success = true;
-
-		if(mS_.DEMOMODE == success) return;
+		if(mS_.DEMOMODE) return;
 
 		UpdateSpawn(-1);
 	}
@@ -40,8 +38,6 @@ public class carSpawn : MonoBehaviour
 
 	public virtual void UpdateSpawn(int i)
 	{
-		bool success = true;
-
 		timer -= Time.deltaTime * mS_.speed;
 
 		if(timer <= 0 || i != -1)
@@ -76,7 +72,7 @@ public class carSpawn : MonoBehaviour
 			carScript_.mS_ = mS_;
 			carScript_.orgY = offsetY;
 
-			if(mS_.IsNight() == success)
+			if(mS_.IsNight())
 			{
 				GameObject light = (GameObject)GameObject.Instantiate(mS_.prefabMisc[5]);
 				light.transform.SetParent(sc.transform, false);

@@ -150,7 +150,6 @@ public class mainMenuScript : MonoBehaviour
 
 	public virtual void UpdateNewGame()
 	{
-		bool flag = true;
 		if (!menus[5].activeSelf)
 		{
 			return;
@@ -161,7 +160,7 @@ public class mainMenuScript : MonoBehaviour
 		{
 			((Selectable)(Button)elementsOptions[31].GetComponent(typeof(Button))).interactable = false;
 			((Selectable)(Dropdown)elementsOptions[39].GetComponent(typeof(Dropdown))).interactable = false;
-			if (elementsOptions[17].activeSelf == flag)
+			if (elementsOptions[17].activeSelf)
 			{
 				elementsOptions[17].SetActive(false);
 			}
@@ -183,7 +182,7 @@ public class mainMenuScript : MonoBehaviour
 						elementsOptions[78 + i].SetActive(true);
 					}
 				}
-				else if (elementsOptions[78 + i].activeSelf == flag)
+				else if (elementsOptions[78 + i].activeSelf)
 				{
 					elementsOptions[78 + i].SetActive(false);
 				}
@@ -200,12 +199,12 @@ public class mainMenuScript : MonoBehaviour
 			{
 				elementsOptions[17].SetActive(true);
 			}
-			if (elementsOptions[29].activeSelf == flag)
+			if (elementsOptions[29].activeSelf)
 			{
 				elementsOptions[29].SetActive(false);
 			}
 		}
-		if (flag2 == flag)
+		if (flag2)
 		{
 			((Selectable)(Button)elementsOptions[30].GetComponent(typeof(Button))).interactable = false;
 		}
@@ -229,10 +228,9 @@ public class mainMenuScript : MonoBehaviour
 
 	public virtual void BackgroundMenu()
 	{
-		bool flag = true;
 		for (int i = 1; i < menus.Length; i++)
 		{
-			if (menus[i].activeSelf == flag && i != 13)
+			if (menus[i].activeSelf && i != 13)
 			{
 				if (!menus[0].activeSelf)
 				{
@@ -243,12 +241,12 @@ public class mainMenuScript : MonoBehaviour
 		}
 		for (int j = 1; j < menus.Length; j++)
 		{
-			if (menus[j].activeSelf == flag && j != 13)
+			if (menus[j].activeSelf && j != 13)
 			{
 				return;
 			}
 		}
-		if (menus[0].activeSelf == flag)
+		if (menus[0].activeSelf)
 		{
 			menus[0].SetActive(false);
 		}
@@ -256,7 +254,6 @@ public class mainMenuScript : MonoBehaviour
 
 	public virtual void UpdateKeyInput()
 	{
-		bool flag = true;
 		if (menuS_.modus != 0)
 		{
 			return;
@@ -269,20 +266,20 @@ public class mainMenuScript : MonoBehaviour
 			case 2:
 				break;
 			default:
-				if (menuS_.buildMenus[i].activeSelf == flag)
+				if (menuS_.buildMenus[i].activeSelf)
 				{
 					return;
 				}
 				break;
 			}
 		}
-		if (menuS_.guiObjects[96].activeSelf != flag && menuS_.guiObjects[104].activeSelf != flag && menuS_.guiObjects[106].activeSelf != flag && menuS_.guiObjects[110].activeSelf != flag && menuS_.guiObjects[112].activeSelf != flag && menuS_.guiObjects[114].activeSelf != flag && menuS_.guiObjects[123].activeSelf != flag && menuS_.guiObjects[124].activeSelf != flag && menuS_.guiObjects[128].activeSelf != flag && menuS_.guiObjects[171].activeSelf != flag && menuS_.guiObjects[212].activeSelf != flag && menuS_.guiObjects[225].activeSelf != flag && menuS_.guiObjects[257].activeSelf != flag && menuS_.guiObjects[282].activeSelf != flag && menuS_.guiObjects[283].activeSelf != flag && menuS_.guiObjects[315].activeSelf != flag && menuS_.guiObjects[358].activeSelf != flag && menuS_.guiObjects[359].activeSelf != flag && menuS_.guiObjects[28].activeSelf != flag && menuS_.guiObjects[29].activeSelf != flag && menuS_.guiObjects[478].activeSelf != flag && menuS_.guiObjects[507].activeSelf != flag && Input.GetKeyDown(KeyCode.Escape))
+		if (!menuS_.guiObjects[96].activeSelf && !menuS_.guiObjects[104].activeSelf && !menuS_.guiObjects[106].activeSelf && !menuS_.guiObjects[110].activeSelf && !menuS_.guiObjects[112].activeSelf && !menuS_.guiObjects[114].activeSelf && !menuS_.guiObjects[123].activeSelf && !menuS_.guiObjects[124].activeSelf && !menuS_.guiObjects[128].activeSelf && !menuS_.guiObjects[171].activeSelf && !menuS_.guiObjects[212].activeSelf && !menuS_.guiObjects[225].activeSelf && !menuS_.guiObjects[257].activeSelf && !menuS_.guiObjects[282].activeSelf && !menuS_.guiObjects[283].activeSelf && !menuS_.guiObjects[315].activeSelf && !menuS_.guiObjects[358].activeSelf && !menuS_.guiObjects[359].activeSelf && !menuS_.guiObjects[28].activeSelf && !menuS_.guiObjects[29].activeSelf && !menuS_.guiObjects[478].activeSelf && !menuS_.guiObjects[507].activeSelf && Input.GetKeyDown(KeyCode.Escape))
 		{
 			if (!menus[6].activeSelf && !IsMainMenuActiv())
 			{
 				BUTTON_InGame_Optionen();
 			}
-			else if (menus[6].activeSelf == flag)
+			else if (menus[6].activeSelf)
 			{
 				BUTTON_InGame_Abbrechen();
 			}
@@ -300,11 +297,10 @@ public class mainMenuScript : MonoBehaviour
 
 	public virtual bool IsMainMenuActiv()
 	{
-		bool result = true;
 		int num = 0;
 		for (int i = 0; i < menus.Length; i++)
 		{
-			if ((bool)menus[i] && menus[i].activeSelf == result)
+			if ((bool)menus[i] && menus[i].activeSelf)
 			{
 				num = 1;
 				break;
@@ -507,8 +503,7 @@ public class mainMenuScript : MonoBehaviour
 
 	public virtual void BUTTON_LeaveGame_Yes()
 	{
-		bool flag = true;
-		if (mS_.DEMOMODE == flag)
+		if (mS_.DEMOMODE)
 		{
 			Application.Quit();
 			Debug.Log("Exit to Windows!");
@@ -521,9 +516,8 @@ public class mainMenuScript : MonoBehaviour
 
 	public virtual void BUTTON_LeaveGame_No()
 	{
-		bool flag = true;
 		DisableAllMenues();
-		if (mS_.DEMOMODE == flag)
+		if (mS_.DEMOMODE)
 		{
 			menus[1].SetActive(true);
 		}
@@ -579,10 +573,9 @@ public class mainMenuScript : MonoBehaviour
 
 	public virtual void BUTTON_Options_No()
 	{
-		bool flag = true;
 		Enable_Submenu(0);
 		DisableAllMenues();
-		if (mS_.DEMOMODE == flag)
+		if (mS_.DEMOMODE)
 		{
 			menus[1].SetActive(true);
 		}
@@ -611,10 +604,9 @@ public class mainMenuScript : MonoBehaviour
 
 	public virtual void BUTTON_Optionen_Uebernehmen_Yes()
 	{
-		bool flag = true;
 		Enable_Submenu(0);
 		DisableAllMenues();
-		if (mS_.DEMOMODE == flag)
+		if (mS_.DEMOMODE)
 		{
 			menus[1].SetActive(true);
 		}
@@ -641,7 +633,6 @@ public class mainMenuScript : MonoBehaviour
 
 	public virtual void BUTTON_NewGame_Start()
 	{
-		bool flag = true;
 		int value = ((Dropdown)elementsOptions[27].GetComponent(typeof(Dropdown))).value;
 		if (value > 0)
 		{
@@ -773,18 +764,18 @@ public class mainMenuScript : MonoBehaviour
 		mS_.markt_wohnung_m = 10 + UnityEngine.Random.Range(0, 15);
 		mS_.markt_wohnung_g = 10 + UnityEngine.Random.Range(0, 15);
 		SetStarsUnlockAmount();
-		if (spieleinstellungen[0] == flag)
+		if (spieleinstellungen[0])
 		{
 			for (int i = 0; i < mS_.unlock.Length; i++)
 			{
 				mS_.unlock[i] = true;
 			}
 		}
-		if (spieleinstellungen[2] == flag)
+		if (spieleinstellungen[2])
 		{
 			mS_.stars = 5;
 		}
-		if (spieleinstellungen[3] == flag)
+		if (spieleinstellungen[3])
 		{
 			mS_.money = 100000000L;
 		}
@@ -820,7 +811,7 @@ public class mainMenuScript : MonoBehaviour
 			StartCoroutine(mS_.KaufeGrundstueck(5, true));
 			StartCoroutine(mS_.KaufeGrundstueck(6, true));
 		}
-		if (((Toggle)elementsOptions[69].GetComponent(typeof(Toggle))).isOn == flag)
+		if (((Toggle)elementsOptions[69].GetComponent(typeof(Toggle))).isOn)
 		{
 			realisticMode = true;
 		}
@@ -828,7 +819,7 @@ public class mainMenuScript : MonoBehaviour
 		{
 			realisticMode = false;
 		}
-		if (((Toggle)elementsOptions[50].GetComponent(typeof(Toggle))).isOn == flag)
+		if (((Toggle)elementsOptions[50].GetComponent(typeof(Toggle))).isOn)
 		{
 			StartCoroutine(mapS_.CreateSimpleBuilding());
 		}
@@ -928,9 +919,8 @@ public class mainMenuScript : MonoBehaviour
 
 	public virtual void BUTTON_Load_Abbrechen()
 	{
-		bool flag = true;
 		DisableAllMenues();
-		if (mS_.DEMOMODE == flag)
+		if (mS_.DEMOMODE)
 		{
 			menus[1].SetActive(true);
 		}
@@ -1291,7 +1281,6 @@ public class mainMenuScript : MonoBehaviour
 
 	public virtual void CreateResolutionList()
 	{
-		bool flag = true;
 		((Dropdown)elementsOptions[15].GetComponent(typeof(Dropdown))).options.Clear();
 		Resolution[] resolutions = Screen.resolutions;
 		settings_.resolutions = new UnityScript.Lang.Array();
@@ -1305,7 +1294,7 @@ public class mainMenuScript : MonoBehaviour
 			{
 				((Dropdown)elementsOptions[15].GetComponent(typeof(Dropdown))).options.Add(new Dropdown.OptionData(val.width + " x " + val.height));
 				settings_.resolutions.Add(new Vector2((float)val.width, (float)val.height));
-				if (settings_.fullscreen == flag)
+				if (settings_.fullscreen)
 				{
 					if (Screen.currentResolution.width == val.width && Screen.currentResolution.height == val.height)
 					{

@@ -137,9 +137,7 @@ public partial class menuScript : MonoBehaviour
 
     public virtual void ShowUnlock()
     {
-        bool flag;
-        flag = true;
-        if (guiObjects[40].activeSelf == flag)
+        if (guiObjects[40].activeSelf)
         {
             return;
         }
@@ -162,9 +160,7 @@ public partial class menuScript : MonoBehaviour
 
     public virtual void ShowNewStar()
     {
-        bool flag;
-        flag = true;
-        if (guiObjects[62].activeSelf == flag)
+        if (guiObjects[62].activeSelf)
         {
             return;
         }
@@ -219,16 +215,14 @@ public partial class menuScript : MonoBehaviour
 
     public virtual void Update_Debug()
     {
-        bool flag;
-        flag = true;
-        if (mS_.DEBUG == flag)
+        if (mS_.DEBUG)
         {
             if (!this.guiObjects[41].activeSelf)
             {
                 this.guiObjects[41].SetActive(true);
             }
         }
-        else if (guiObjects[41].activeSelf == flag)
+        else if (guiObjects[41].activeSelf)
         {
             this.guiObjects[41].SetActive(false);
         }
@@ -236,8 +230,6 @@ public partial class menuScript : MonoBehaviour
 
     public virtual void Update_StarsTooltip()
     {
-        bool flag;
-        flag = true;
         tooltipScript tooltipScript;
         tooltipScript = (tooltipScript)((UnityEngine.Object)guiObjects[56].GetComponent(typeof(tooltipScript)));
         if (!tooltipScript.IsOn())
@@ -462,7 +454,7 @@ public partial class menuScript : MonoBehaviour
                 flag17 = false;
             }
         }
-        if (flag17 == flag)
+        if (flag17)
         {
             text = RuntimeServices.op_Addition(text, this.tS_.text[589]);
         }
@@ -497,8 +489,6 @@ public partial class menuScript : MonoBehaviour
 
     public virtual void Update_Achtung_Buttons()
     {
-        bool flag;
-        flag = true;
         timerUpdate_Achtung_Buttons += Time.deltaTime;
         if (!(timerUpdate_Achtung_Buttons >= 0.3f))
         {
@@ -521,7 +511,7 @@ public partial class menuScript : MonoBehaviour
             }
             i++;
         }
-        if (!flag2 && ((Animation)(UnityEngine.Object)guiObjects[291].GetComponent(typeof(Animation))).isPlaying == flag)
+        if (!flag2 && ((Animation)(UnityEngine.Object)guiObjects[291].GetComponent(typeof(Animation))).isPlaying)
         {
             ((Image)(UnityEngine.Object)guiObjects[291].GetComponent(typeof(Image))).color = Color.black;
             ((Animation)(UnityEngine.Object)guiObjects[291].GetComponent(typeof(Animation))).Stop();
@@ -540,7 +530,7 @@ public partial class menuScript : MonoBehaviour
             }
             i++;
         }
-        if (!flag2 && ((Animation)(UnityEngine.Object)guiObjects[71].GetComponent(typeof(Animation))).isPlaying == flag)
+        if (!flag2 && ((Animation)(UnityEngine.Object)guiObjects[71].GetComponent(typeof(Animation))).isPlaying)
         {
             ((Image)(UnityEngine.Object)guiObjects[71].GetComponent(typeof(Image))).color = Color.black;
             ((Animation)(UnityEngine.Object)guiObjects[71].GetComponent(typeof(Animation))).Stop();
@@ -550,12 +540,12 @@ public partial class menuScript : MonoBehaviour
         i = 0;
         while (i < mapScript_.arrayObjectScripts.Length)
         {
-            if (mapScript_.arrayObjectScripts[i].isOnRenovierung == flag || mapScript_.arrayObjectScripts[i].isAbgebrannt == flag || mapScript_.arrayObjectScripts[i].keinStrom == flag || mapScript_.arrayObjectScripts[i].keinWasser == flag || mapScript_.arrayObjectScripts[i].keinMultimedia == flag || !mapScript_.arrayObjectScripts[i].HasHotelreinigung())
+            if (mapScript_.arrayObjectScripts[i].isOnRenovierung || mapScript_.arrayObjectScripts[i].isAbgebrannt || mapScript_.arrayObjectScripts[i].keinStrom || mapScript_.arrayObjectScripts[i].keinWasser || mapScript_.arrayObjectScripts[i].keinMultimedia || !mapScript_.arrayObjectScripts[i].HasHotelreinigung())
             {
                 ((Image)(UnityEngine.Object)guiObjects[147].GetComponent(typeof(Image))).color = colors[7];
                 ((Animation)(UnityEngine.Object)guiObjects[147].GetComponent(typeof(Animation))).Play("iconKeinMieter");
                 flag2 = true;
-                if (mapScript_.arrayObjectScripts[i].isOnRenovierung == flag && settings_.autoRenovierung == flag)
+                if (mapScript_.arrayObjectScripts[i].isOnRenovierung && settings_.autoRenovierung)
                 {
                     mapScript_.arrayObjectScripts[i].Renoviere(true, false);
                 }
@@ -563,7 +553,7 @@ public partial class menuScript : MonoBehaviour
             }
             i++;
         }
-        if (!flag2 && ((Animation)(UnityEngine.Object)guiObjects[147].GetComponent(typeof(Animation))).isPlaying == flag)
+        if (!flag2 && ((Animation)(UnityEngine.Object)guiObjects[147].GetComponent(typeof(Animation))).isPlaying)
         {
             ((Image)(UnityEngine.Object)guiObjects[147].GetComponent(typeof(Image))).color = Color.black;
             ((Animation)(UnityEngine.Object)guiObjects[147].GetComponent(typeof(Animation))).Stop();
@@ -573,8 +563,6 @@ public partial class menuScript : MonoBehaviour
 
     public virtual void BUTTON_KeinMieter(int m)
     {
-        bool flag;
-        flag = true;
         PlaySound(11, true);
         UnityScript.Lang.Array array;
         array = new UnityScript.Lang.Array();
@@ -584,7 +572,7 @@ public partial class menuScript : MonoBehaviour
             {
                 array.Add(mapScript_.arrayObjectScripts[i].ID);
             }
-            if (m == 1 && (mapScript_.arrayObjectScripts[i].isOnRenovierung == flag || mapScript_.arrayObjectScripts[i].isAbgebrannt == flag || mapScript_.arrayObjectScripts[i].keinStrom == flag || mapScript_.arrayObjectScripts[i].keinWasser == flag || mapScript_.arrayObjectScripts[i].keinMultimedia == flag || !mapScript_.arrayObjectScripts[i].HasHotelreinigung()))
+            if (m == 1 && (mapScript_.arrayObjectScripts[i].isOnRenovierung || mapScript_.arrayObjectScripts[i].isAbgebrannt || mapScript_.arrayObjectScripts[i].keinStrom || mapScript_.arrayObjectScripts[i].keinWasser || mapScript_.arrayObjectScripts[i].keinMultimedia || !mapScript_.arrayObjectScripts[i].HasHotelreinigung()))
             {
                 array.Add(mapScript_.arrayObjectScripts[i].ID);
             }
@@ -637,21 +625,19 @@ public partial class menuScript : MonoBehaviour
 
     public virtual void Update_WetterIcons()
     {
-        bool flag;
-        flag = true;
         timerWetterIcon += Time.deltaTime;
         if (!(timerWetterIcon >= 1f))
         {
             return;
         }
         timerWetterIcon = 0f;
-        if (mS_.IsNight() == flag)
+        if (mS_.IsNight())
         {
-            if (guiObjects[165].activeSelf == flag)
+            if (guiObjects[165].activeSelf)
             {
                 guiObjects[165].SetActive(false);
             }
-            if (guiObjects[166].activeSelf == flag)
+            if (guiObjects[166].activeSelf)
             {
                 guiObjects[166].SetActive(false);
             }
@@ -660,9 +646,9 @@ public partial class menuScript : MonoBehaviour
                 guiObjects[167].SetActive(true);
             }
         }
-        else if (mS_.weatherS_.IsRain() == flag)
+        else if (mS_.weatherS_.IsRain())
         {
-            if (guiObjects[165].activeSelf == flag)
+            if (guiObjects[165].activeSelf)
             {
                 guiObjects[165].SetActive(false);
             }
@@ -670,7 +656,7 @@ public partial class menuScript : MonoBehaviour
             {
                 guiObjects[166].SetActive(true);
             }
-            if (guiObjects[167].activeSelf == flag)
+            if (guiObjects[167].activeSelf)
             {
                 guiObjects[167].SetActive(false);
             }
@@ -681,11 +667,11 @@ public partial class menuScript : MonoBehaviour
             {
                 guiObjects[165].SetActive(true);
             }
-            if (guiObjects[166].activeSelf == flag)
+            if (guiObjects[166].activeSelf)
             {
                 guiObjects[166].SetActive(false);
             }
-            if (guiObjects[167].activeSelf == flag)
+            if (guiObjects[167].activeSelf)
             {
                 guiObjects[167].SetActive(false);
             }
@@ -699,8 +685,6 @@ public partial class menuScript : MonoBehaviour
 
     public virtual void Update_AuftragsSlots()
     {
-        bool flag;
-        flag = true;
         Update_AuftragsSlotsTimer += Time.deltaTime;
         if (!(Update_AuftragsSlotsTimer >= 0.1f))
         {
@@ -717,7 +701,7 @@ public partial class menuScript : MonoBehaviour
             ((Text)(UnityEngine.Object)guiObjects[184].GetComponent(typeof(Text))).text = mS_.GetMoney(auftragsS_.auftragXP[0]);
             ((Text)(UnityEngine.Object)guiObjects[351].GetComponent(typeof(Text))).text = mS_.GetMoney(auftragsS_.GetAuftragMoney(0));
         }
-        else if (guiObjects[181].activeSelf == flag)
+        else if (guiObjects[181].activeSelf)
         {
             guiObjects[181].SetActive(false);
         }
@@ -731,7 +715,7 @@ public partial class menuScript : MonoBehaviour
             ((Text)(UnityEngine.Object)guiObjects[185].GetComponent(typeof(Text))).text = mS_.GetMoney(auftragsS_.auftragXP[1]);
             ((Text)(UnityEngine.Object)guiObjects[352].GetComponent(typeof(Text))).text = mS_.GetMoney(auftragsS_.GetAuftragMoney(1));
         }
-        else if (guiObjects[182].activeSelf == flag)
+        else if (guiObjects[182].activeSelf)
         {
             guiObjects[182].SetActive(false);
         }
@@ -745,7 +729,7 @@ public partial class menuScript : MonoBehaviour
             ((Text)(UnityEngine.Object)guiObjects[186].GetComponent(typeof(Text))).text = mS_.GetMoney(auftragsS_.auftragXP[2]);
             ((Text)(UnityEngine.Object)guiObjects[353].GetComponent(typeof(Text))).text = mS_.GetMoney(auftragsS_.GetAuftragMoney(2));
         }
-        else if (guiObjects[183].activeSelf == flag)
+        else if (guiObjects[183].activeSelf)
         {
             guiObjects[183].SetActive(false);
         }
@@ -753,9 +737,7 @@ public partial class menuScript : MonoBehaviour
 
     public virtual void PointerEnter_Auftrag(int i)
     {
-        bool flag;
-        flag = true;
-        if (this.auftragsS_.auftragID[i] != -1 && !((Animation)(UnityEngine.Object)this.guiObjects[181 + i].GetComponent(typeof(Animation))).isPlaying && this.bufferAuftragHide[i] == flag)
+        if (this.auftragsS_.auftragID[i] != -1 && !((Animation)(UnityEngine.Object)this.guiObjects[181 + i].GetComponent(typeof(Animation))).isPlaying && this.bufferAuftragHide[i])
         {
             ((Animation)(UnityEngine.Object)guiObjects[181 + i].GetComponent(typeof(Animation))).Play("auftrag");
             this.bufferAuftragHide[i] = false;
