@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using UnityEngine.UI;
 using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 public partial class menuScript : MonoBehaviour
 {
@@ -82,7 +81,7 @@ public partial class menuScript : MonoBehaviour
 	{
 		for (int i = 0; i < mapScript_.arrTypColorScript.length; i++)
 		{
-			if (RuntimeServices.ToBool(mapScript_.arrTypColorScript[i]))
+			if ((typColorScript)mapScript_.arrTypColorScript[i])
 			{
 				typColorScript typColor = (typColorScript) mapScript_.arrTypColorScript[i];
 				typColor.UpdateMe();
@@ -107,7 +106,7 @@ public partial class menuScript : MonoBehaviour
 
 	public virtual void DemolishObject(int id, bool geldZurueck)
 	{
-		GameObject bufferObject = GameObject.Find(RuntimeServices.op_Addition("O_", id.ToString()));
+		GameObject bufferObject = GameObject.Find("O_" + id.ToString());
 		if (!(bool) bufferObject) return;
 		objectScript bufferObjectScript = (objectScript) bufferObject.GetComponent(typeof(objectScript));
 		if (!(bool) bufferObjectScript) return;
@@ -268,10 +267,10 @@ public partial class menuScript : MonoBehaviour
 			else if (guiObjects[510 + i].activeSelf) guiObjects[510 + i].SetActive(false);
 		int bufferStars = mS_.stars - settings_.scenario[mS_.scenario];
 		if (bufferStars < 0) bufferStars = 0;
-		((Text) guiObjects[515].GetComponent(typeof(Text))).text = RuntimeServices.op_Addition("+", bufferStars.ToString());
+		((Text) guiObjects[515].GetComponent(typeof(Text))).text = "+" + bufferStars.ToString();
 		int bufferLevel = mS_.level - settings_.scenarioLevel[mS_.scenario];
 		if (bufferLevel < 0) bufferLevel = 0;
-		((Text) guiObjects[516].GetComponent(typeof(Text))).text = RuntimeServices.op_Addition("+", bufferLevel.ToString());
+		((Text) guiObjects[516].GetComponent(typeof(Text))).text = "+" + bufferLevel.ToString();
 	}
 
 	public virtual void BUTTON_ScenarioEnd_Close()

@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -146,7 +145,7 @@ public partial class menuScript : MonoBehaviour
             return;
         }
         int obj;
-        obj = RuntimeServices.UnboxInt32(this.unlockArray[0]);
+        obj = (int)this.unlockArray[0];
         this.unlockArray.RemoveAt(0);
         PlaySound(9, true);
         this.guiObjects[40].SetActive(true);
@@ -237,28 +236,28 @@ public partial class menuScript : MonoBehaviour
             return;
         }
         tooltipScript.c = string.Empty;
-        tooltipScript.c = RuntimeServices.op_Addition(tooltipScript.c, tS_.text[145]);
+        tooltipScript.c += tS_.text[145];
         switch (mS_.stars)
         {
             case 0:
-                tooltipScript.c = tooltipScript.c.Replace("<N1>", RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=blue>", mS_.starUnlockAmountPrestige[0].ToString()), "</color>"));
-                tooltipScript.c = tooltipScript.c.Replace("<N2>", RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=blue>", mS_.starUnlockAmount[0].ToString()), "</color>"));
+                tooltipScript.c = tooltipScript.c.Replace("<N1>", "<color=blue>" + mS_.starUnlockAmountPrestige[0].ToString() + "</color>");
+                tooltipScript.c = tooltipScript.c.Replace("<N2>", "<color=blue>" + mS_.starUnlockAmount[0].ToString() + "</color>");
                 break;
             case 1:
-                tooltipScript.c = tooltipScript.c.Replace("<N1>", RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=blue>", mS_.starUnlockAmountPrestige[1].ToString()), "</color>"));
-                tooltipScript.c = tooltipScript.c.Replace("<N2>", RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=blue>", mS_.starUnlockAmount[1].ToString()), "</color>"));
+                tooltipScript.c = tooltipScript.c.Replace("<N1>", "<color=blue>" + mS_.starUnlockAmountPrestige[1].ToString() + "</color>");
+                tooltipScript.c = tooltipScript.c.Replace("<N2>", "<color=blue>" + mS_.starUnlockAmount[1].ToString() + "</color>");
                 break;
             case 2:
-                tooltipScript.c = tooltipScript.c.Replace("<N1>", RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=blue>", mS_.starUnlockAmountPrestige[2].ToString()), "</color>"));
-                tooltipScript.c = tooltipScript.c.Replace("<N2>", RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=blue>", mS_.starUnlockAmount[2].ToString()), "</color>"));
+                tooltipScript.c = tooltipScript.c.Replace("<N1>", "<color=blue>" + mS_.starUnlockAmountPrestige[2].ToString() + "</color>");
+                tooltipScript.c = tooltipScript.c.Replace("<N2>", "<color=blue>" + mS_.starUnlockAmount[2].ToString() + "</color>");
                 break;
             case 3:
-                tooltipScript.c = tooltipScript.c.Replace("<N1>", RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=blue>", mS_.starUnlockAmountPrestige[3].ToString()), "</color>"));
-                tooltipScript.c = tooltipScript.c.Replace("<N2>", RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=blue>", mS_.starUnlockAmount[3].ToString()), "</color>"));
+                tooltipScript.c = tooltipScript.c.Replace("<N1>", "<color=blue>" + mS_.starUnlockAmountPrestige[3].ToString() + "</color>");
+                tooltipScript.c = tooltipScript.c.Replace("<N2>", "<color=blue>" + mS_.starUnlockAmount[3].ToString() + "</color>");
                 break;
             case 4:
-                tooltipScript.c = tooltipScript.c.Replace("<N1>", RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=blue>", mS_.starUnlockAmountPrestige[4].ToString()), "</color>"));
-                tooltipScript.c = tooltipScript.c.Replace("<N2>", RuntimeServices.op_Addition(RuntimeServices.op_Addition("<color=blue>", mS_.starUnlockAmount[4].ToString()), "</color>"));
+                tooltipScript.c = tooltipScript.c.Replace("<N1>", "<color=blue>" + mS_.starUnlockAmountPrestige[4].ToString() + "</color>");
+                tooltipScript.c = tooltipScript.c.Replace("<N2>", "<color=blue>" + mS_.starUnlockAmount[4].ToString() + "</color>");
                 break;
             case 5:
                 tooltipScript.c = string.Empty;
@@ -361,24 +360,24 @@ public partial class menuScript : MonoBehaviour
             }
         }
         string text;
-        text = RuntimeServices.op_Addition(this.tS_.text[588], "\n<color=blue>");
+        text = this.tS_.text[588] + "\n<color=blue>";
         bool flag17;
         flag17 = true;
         if (mS_.stars >= 0)
         {
             if (!flag2)
             {
-                text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, this.tS_.rooms[14]), "\n");
+                text += this.tS_.rooms[14] + "\n";
                 flag17 = false;
             }
             if (!flag3)
             {
-                text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, this.tS_.rooms[60]), "\n");
+                text += this.tS_.rooms[60] + "\n";
                 flag17 = false;
             }
             if (!flag4)
             {
-                text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, this.tS_.rooms[57]), "\n");
+                text += this.tS_.rooms[57] + "\n";
                 flag17 = false;
             }
         }
@@ -386,17 +385,17 @@ public partial class menuScript : MonoBehaviour
         {
             if (!flag5)
             {
-                text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, this.tS_.rooms[26]), "\n");
+                text += this.tS_.rooms[26] + "\n";
                 flag17 = false;
             }
             if (!flag6)
             {
-                text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, this.tS_.rooms[31]), "\n");
+                text += this.tS_.rooms[31] + "\n";
                 flag17 = false;
             }
             if (!flag7)
             {
-                text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, this.tS_.rooms[33]), "\n");
+                text += this.tS_.rooms[33] + "\n";
                 flag17 = false;
             }
         }
@@ -404,17 +403,17 @@ public partial class menuScript : MonoBehaviour
         {
             if (!flag8)
             {
-                text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, this.tS_.rooms[24]), "\n");
+                text += this.tS_.rooms[24] + "\n";
                 flag17 = false;
             }
             if (!flag9)
             {
-                text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, this.tS_.rooms[19]), "\n");
+                text += this.tS_.rooms[19] + "\n";
                 flag17 = false;
             }
             if (!flag10)
             {
-                text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, this.tS_.rooms[129]), "\n");
+                text += this.tS_.rooms[129] + "\n";
                 flag17 = false;
             }
         }
@@ -422,17 +421,17 @@ public partial class menuScript : MonoBehaviour
         {
             if (!flag11)
             {
-                text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, this.tS_.rooms[27]), "\n");
+                text += this.tS_.rooms[27] + "\n";
                 flag17 = false;
             }
             if (!flag12)
             {
-                text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, this.tS_.rooms[12]), "\n");
+                text += this.tS_.rooms[12] + "\n";
                 flag17 = false;
             }
             if (!flag13)
             {
-                text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, this.tS_.rooms[58]), "\n");
+                text += this.tS_.rooms[58] + "\n";
                 flag17 = false;
             }
         }
@@ -440,50 +439,50 @@ public partial class menuScript : MonoBehaviour
         {
             if (!flag14)
             {
-                text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, this.tS_.rooms[139]), "\n");
+                text += this.tS_.rooms[139] + "\n";
                 flag17 = false;
             }
             if (!flag15)
             {
-                text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, this.tS_.rooms[28]), "\n");
+                text += this.tS_.rooms[28] + "\n";
                 flag17 = false;
             }
             if (!flag16)
             {
-                text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, this.tS_.rooms[136]), "\n");
+                text += this.tS_.rooms[136] + "\n";
                 flag17 = false;
             }
         }
         if (flag17)
         {
-            text = RuntimeServices.op_Addition(text, this.tS_.text[589]);
+            text += this.tS_.text[589];
         }
-        tooltipScript.c = RuntimeServices.op_Addition(tooltipScript.c, RuntimeServices.op_Addition(RuntimeServices.op_Addition("\n", text), "\n</color>"));
+        tooltipScript.c += "\n" + text + "\n</color>";
         string text2;
         text2 = this.tS_.text[150];
         text2 = text2.Replace("<N1>", "<size=20>•</size>");
         text2 = text2.Replace("<N2>", "15");
-        tooltipScript.c = RuntimeServices.op_Addition(tooltipScript.c, RuntimeServices.op_Addition(text2, "\n"));
+        tooltipScript.c += text2 + "\n";
         text2 = this.tS_.text[150];
         text2 = text2.Replace("<N1>", "<size=16><color=olive>★</color></size>");
         text2 = text2.Replace("<N2>", "30");
-        tooltipScript.c = RuntimeServices.op_Addition(tooltipScript.c, RuntimeServices.op_Addition(text2, "\n"));
+        tooltipScript.c += text2 + "\n";
         text2 = this.tS_.text[150];
         text2 = text2.Replace("<N1>", "<size=16><color=olive>★★</color></size>");
         text2 = text2.Replace("<N2>", "45");
-        tooltipScript.c = RuntimeServices.op_Addition(tooltipScript.c, RuntimeServices.op_Addition(text2, "\n"));
+        tooltipScript.c += text2 + "\n";
         text2 = this.tS_.text[150];
         text2 = text2.Replace("<N1>", "<size=16><color=olive>★★★</color></size>");
         text2 = text2.Replace("<N2>", "60");
-        tooltipScript.c = RuntimeServices.op_Addition(tooltipScript.c, RuntimeServices.op_Addition(text2, "\n"));
+        tooltipScript.c += text2 + "\n";
         text2 = this.tS_.text[150];
         text2 = text2.Replace("<N1>", "<size=16><color=olive>★★★★</color></size>");
         text2 = text2.Replace("<N2>", "75");
-        tooltipScript.c = RuntimeServices.op_Addition(tooltipScript.c, RuntimeServices.op_Addition(text2, "\n"));
+        tooltipScript.c += text2 + "\n";
         text2 = this.tS_.text[150];
         text2 = text2.Replace("<N1>", "<size=16><color=olive>★★★★★</color></size>");
         text2 = text2.Replace("<N2>", "100");
-        tooltipScript.c = RuntimeServices.op_Addition(tooltipScript.c, text2);
+        tooltipScript.c += text2;
         tooltipScript.c = tooltipScript.c.Replace("<br>", "\n");
     }
 
@@ -591,16 +590,16 @@ public partial class menuScript : MonoBehaviour
         flag2 = false;
         for (int i = 0; i < array.length; i++)
         {
-            if (RuntimeServices.EqualityOperator(array[i], this.button_KeinMieter_ID) && i < array.length - 1)
+            if ((int)array[i] == this.button_KeinMieter_ID && i < array.length - 1)
             {
-                this.button_KeinMieter_ID = RuntimeServices.UnboxInt32(array[i + 1]);
+                this.button_KeinMieter_ID = (int)array[i + 1];
                 flag2 = true;
                 break;
             }
         }
         if (!flag2)
         {
-            this.button_KeinMieter_ID = RuntimeServices.UnboxInt32(array[0]);
+            this.button_KeinMieter_ID = (int)array[0];
         }
         BUTTON_Close_RoomMiete();
         BUTTON_Close_RoomEigener();
@@ -609,7 +608,7 @@ public partial class menuScript : MonoBehaviour
         BUTTON_Close_Person();
         BUTTON_Close_Treppe();
         GameObject gameObject;
-        gameObject = GameObject.Find(RuntimeServices.op_Addition("O_", this.button_KeinMieter_ID.ToString()));
+        gameObject = GameObject.Find("O_" + this.button_KeinMieter_ID.ToString());
         objectScript component;
         component = (objectScript)gameObject.GetComponent(typeof(objectScript));
         this.mousePos.x = component.GetX();
