@@ -8,7 +8,7 @@ public partial class menuScript : MonoBehaviour
 {
 	public virtual void ClearTextBuildButton()
 	{
-		if ((bool) ghostTooltip) UnityEngine.Object.Destroy(ghostTooltip);
+		if (ghostTooltip) UnityEngine.Object.Destroy(ghostTooltip);
 		tooltipBuildInfos = -1;
 		((Text) guiObjects[199].GetComponent(typeof(Text))).text = tS_.text[16];
 		((Text) guiObjects[200].GetComponent(typeof(Text))).text = tS_.text[17];
@@ -99,7 +99,7 @@ public partial class menuScript : MonoBehaviour
 	public virtual bool IsInputFieldFocus()
 	{
 		for (int i = 0; i < guiInputField.Length; i++)
-			if ((bool) guiInputField[i] && ((InputField) guiInputField[i].GetComponent(typeof(InputField))).isFocused)
+			if (guiInputField[i] && ((InputField) guiInputField[i].GetComponent(typeof(InputField))).isFocused)
 				return true;
 		return false;
 	}
@@ -107,16 +107,16 @@ public partial class menuScript : MonoBehaviour
 	public virtual void DemolishObject(int id, bool geldZurueck)
 	{
 		GameObject bufferObject = GameObject.Find("O_" + id.ToString());
-		if (!(bool) bufferObject) return;
+		if (!bufferObject) return;
 		objectScript bufferObjectScript = (objectScript) bufferObject.GetComponent(typeof(objectScript));
-		if (!(bool) bufferObjectScript) return;
+		if (!bufferObjectScript) return;
 		if (geldZurueck)
 		{
 			int kaufpreis = 0;
 			if (!(bufferObjectScript.constructTimer < 0)) kaufpreis = bufferObjectScript.GetKaufpreis();
-			else kaufpreis = Mathf.RoundToInt(Convert.ToSingle(bufferObjectScript.GetKaufpreis()) * 0.25f);
-			mS_.AddMoney((long) kaufpreis, 3);
-			CreateFlyingMoney(kaufpreis, bufferObjectScript.GetX() + Convert.ToSingle(bufferObjectScript.mySize) * 0.5f,
+			else kaufpreis = Mathf.RoundToInt(bufferObjectScript.GetKaufpreis() * 0.25f);
+			mS_.AddMoney(kaufpreis, 3);
+			CreateFlyingMoney(kaufpreis, bufferObjectScript.GetX() + bufferObjectScript.mySize * 0.5f,
 				bufferObjectScript.GetY(), Color.green, 1);
 		}
 		bufferObjectScript.Demolish();
@@ -140,7 +140,7 @@ public partial class menuScript : MonoBehaviour
 
 	public virtual void UpdateLift(bool hindernis)
 	{
-		if (!(bool) selected_Update_Panel_Lift) return;
+		if (!selected_Update_Panel_Lift) return;
 		int x = selected_Update_Panel_Lift.GetX();
 		int y = selected_Update_Panel_Lift.GetY();
 		switch (selected_Update_Panel_Lift.typ)

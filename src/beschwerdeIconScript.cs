@@ -11,7 +11,7 @@ public class beschwerdeIconScript : MonoBehaviour
 
 	public virtual void Start()
 	{
-		oS_ = (objectScript)((GameObject)this.transform.root.gameObject).GetComponent(typeof(objectScript));
+		oS_ = (objectScript)this.transform.root.gameObject.GetComponent(typeof(objectScript));
 	}
 
 	public virtual void FixedUpdate()

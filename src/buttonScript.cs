@@ -42,10 +42,10 @@ public class buttonScript : MonoBehaviour
 		settings_ = (settingsScript)GameObject.Find("Main").GetComponent(typeof(settingsScript));
 
 		if(transform.Find("Text"))
-		myText = (Text)((GameObject)transform.Find("Text").gameObject).GetComponent(typeof(Text));
+		myText = (Text)transform.Find("Text").gameObject.GetComponent(typeof(Text));
 
 		if(transform.Find("Striche"))
-		myStriche = (Image)((GameObject)transform.Find("Striche").gameObject).GetComponent(typeof(Image));
+		myStriche = (Image)transform.Find("Striche").gameObject.GetComponent(typeof(Image));
 	}
 
 	public virtual void CheckInteractable()
@@ -131,7 +131,7 @@ public class buttonScript : MonoBehaviour
 			if(!myButton.interactable) return;
 
 			if(!sfx_click)
-			sfx_click = (AudioSource)((GameObject)GameObject.Find("SFX_Click").gameObject).GetComponent(typeof(AudioSource));
+			sfx_click = (AudioSource)GameObject.Find("SFX_Click").GetComponent(typeof(AudioSource));
 
 			sfx_click.Play();
 

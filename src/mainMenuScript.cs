@@ -158,8 +158,8 @@ public class mainMenuScript : MonoBehaviour
 		int num = ((Dropdown)elementsOptions[27].GetComponent(typeof(Dropdown))).value;
 		if (num != 0)
 		{
-			((Selectable)(Button)elementsOptions[31].GetComponent(typeof(Button))).interactable = false;
-			((Selectable)(Dropdown)elementsOptions[39].GetComponent(typeof(Dropdown))).interactable = false;
+			((Button)elementsOptions[31].GetComponent(typeof(Button))).interactable = false;
+			((Dropdown)elementsOptions[39].GetComponent(typeof(Dropdown))).interactable = false;
 			if (elementsOptions[17].activeSelf)
 			{
 				elementsOptions[17].SetActive(false);
@@ -193,8 +193,8 @@ public class mainMenuScript : MonoBehaviour
 		}
 		else
 		{
-			((Selectable)(Button)elementsOptions[31].GetComponent(typeof(Button))).interactable = true;
-			((Selectable)(Dropdown)elementsOptions[39].GetComponent(typeof(Dropdown))).interactable = true;
+			((Button)elementsOptions[31].GetComponent(typeof(Button))).interactable = true;
+			((Dropdown)elementsOptions[39].GetComponent(typeof(Dropdown))).interactable = true;
 			if (!elementsOptions[17].activeSelf)
 			{
 				elementsOptions[17].SetActive(true);
@@ -206,11 +206,11 @@ public class mainMenuScript : MonoBehaviour
 		}
 		if (flag2)
 		{
-			((Selectable)(Button)elementsOptions[30].GetComponent(typeof(Button))).interactable = false;
+			((Button)elementsOptions[30].GetComponent(typeof(Button))).interactable = false;
 		}
 		else
 		{
-			((Selectable)(Button)elementsOptions[30].GetComponent(typeof(Button))).interactable = true;
+			((Button)elementsOptions[30].GetComponent(typeof(Button))).interactable = true;
 		}
 		if (!Input.GetKeyDown(KeyCode.Escape))
 		{
@@ -300,7 +300,7 @@ public class mainMenuScript : MonoBehaviour
 		int num = 0;
 		for (int i = 0; i < menus.Length; i++)
 		{
-			if ((bool)menus[i] && menus[i].activeSelf)
+			if (menus[i] && menus[i].activeSelf)
 			{
 				num = 1;
 				break;
@@ -406,20 +406,20 @@ public class mainMenuScript : MonoBehaviour
 			((Text)((Component)val.transform.Find("Text")).GetComponent(typeof(Text))).text = settings_.saveNames[i];
 			if (settings_.saveNames[i].Length <= 0)
 			{
-				((Selectable)(Button)val.GetComponent(typeof(Button))).interactable = false;
+				((Button)val.GetComponent(typeof(Button))).interactable = false;
 			}
 			else
 			{
-				((Selectable)(Button)val.GetComponent(typeof(Button))).interactable = true;
+				((Button)val.GetComponent(typeof(Button))).interactable = true;
 			}
 			val = ((Component)val.transform.Find("Button_Slot" + i + "Delete")).gameObject;
 			if (settings_.saveNames[i].Length <= 0)
 			{
-				((Selectable)(Button)val.GetComponent(typeof(Button))).interactable = false;
+				((Button)val.GetComponent(typeof(Button))).interactable = false;
 			}
 			else
 			{
-				((Selectable)(Button)val.GetComponent(typeof(Button))).interactable = true;
+				((Button)val.GetComponent(typeof(Button))).interactable = true;
 			}
 		}
 		StartCoroutine(menuS_.WaitScrollView(elementsOptions[57], elementsOptions[20], -1));
@@ -435,11 +435,11 @@ public class mainMenuScript : MonoBehaviour
 			val = ((Component)val.transform.Find("Button_Slot" + i + "Delete")).gameObject;
 			if (settings_.saveNames[i].Length <= 0)
 			{
-				((Selectable)(Button)val.GetComponent(typeof(Button))).interactable = false;
+				((Button)val.GetComponent(typeof(Button))).interactable = false;
 			}
 			else
 			{
-				((Selectable)(Button)val.GetComponent(typeof(Button))).interactable = true;
+				((Button)val.GetComponent(typeof(Button))).interactable = true;
 			}
 		}
 		StartCoroutine(menuS_.WaitScrollView(elementsOptions[55], elementsOptions[21], -1));
@@ -449,7 +449,7 @@ public class mainMenuScript : MonoBehaviour
 	{
 		for (int i = 1; i < menus.Length; i++)
 		{
-			if ((bool)menus[i])
+			if (menus[i])
 			{
 				menus[i].SetActive(false);
 			}
@@ -460,7 +460,7 @@ public class mainMenuScript : MonoBehaviour
 	{
 		for (int i = 0; i < submenus.Length; i++)
 		{
-			if ((bool)submenus[i])
+			if (submenus[i])
 			{
 				submenus[i].SetActive(false);
 			}
@@ -1293,7 +1293,7 @@ public class mainMenuScript : MonoBehaviour
 			if (val.width >= 1280 && (val.width != num2 || val.height != num3))
 			{
 				((Dropdown)elementsOptions[15].GetComponent(typeof(Dropdown))).options.Add(new Dropdown.OptionData(val.width + " x " + val.height));
-				settings_.resolutions.Add(new Vector2((float)val.width, (float)val.height));
+				settings_.resolutions.Add(new Vector2(val.width, val.height));
 				if (settings_.fullscreen)
 				{
 					if (Screen.currentResolution.width == val.width && Screen.currentResolution.height == val.height)

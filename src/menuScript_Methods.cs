@@ -16,7 +16,7 @@ public partial class menuScript : MonoBehaviour
             num++;
             Transform transform;
             transform = guiObjects[i].transform.Find("Balken");
-            if (!(bool)(UnityEngine.Object)transform)
+            if (!transform)
             {
                 break;
             }
@@ -152,9 +152,9 @@ public partial class menuScript : MonoBehaviour
         string text;
         text = this.tS_.text[120];
         text = text.Replace("<NAME>", mS_.RoomName(obj, true));
-        ((Text)(UnityEngine.Object)guiObjects[40].transform.Find("Text_Unlock").GetComponent(typeof(Text))).text = text;
-        ((Image)(UnityEngine.Object)guiObjects[40].transform.Find("Image").transform.Find("Icon_ObjectPic")
-            .GetComponent(typeof(Image))).sprite = ((Image)(UnityEngine.Object)objectPics[obj].GetComponent(typeof(Image))).sprite;
+        ((Text)guiObjects[40].transform.Find("Text_Unlock").GetComponent(typeof(Text))).text = text;
+        ((Image)guiObjects[40].transform.Find("Image").transform.Find("Icon_ObjectPic")
+            .GetComponent(typeof(Image))).sprite = ((Image)objectPics[obj].GetComponent(typeof(Image))).sprite;
     }
 
     public virtual void ShowNewStar()
@@ -192,23 +192,23 @@ public partial class menuScript : MonoBehaviour
         }
         if (mS_.stars == 1)
         {
-            ((Animation)(UnityEngine.Object)guiObjects[57].GetComponent(typeof(Animation))).Play("starUnlock");
+            ((Animation)guiObjects[57].GetComponent(typeof(Animation))).Play("starUnlock");
         }
         if (mS_.stars == 2)
         {
-            ((Animation)(UnityEngine.Object)guiObjects[58].GetComponent(typeof(Animation))).Play("starUnlock");
+            ((Animation)guiObjects[58].GetComponent(typeof(Animation))).Play("starUnlock");
         }
         if (mS_.stars == 3)
         {
-            ((Animation)(UnityEngine.Object)guiObjects[59].GetComponent(typeof(Animation))).Play("starUnlock");
+            ((Animation)guiObjects[59].GetComponent(typeof(Animation))).Play("starUnlock");
         }
         if (mS_.stars == 4)
         {
-            ((Animation)(UnityEngine.Object)guiObjects[60].GetComponent(typeof(Animation))).Play("starUnlock");
+            ((Animation)guiObjects[60].GetComponent(typeof(Animation))).Play("starUnlock");
         }
         if (mS_.stars == 5)
         {
-            ((Animation)(UnityEngine.Object)guiObjects[61].GetComponent(typeof(Animation))).Play("starUnlock");
+            ((Animation)guiObjects[61].GetComponent(typeof(Animation))).Play("starUnlock");
         }
     }
 
@@ -230,7 +230,7 @@ public partial class menuScript : MonoBehaviour
     public virtual void Update_StarsTooltip()
     {
         tooltipScript tooltipScript;
-        tooltipScript = (tooltipScript)((UnityEngine.Object)guiObjects[56].GetComponent(typeof(tooltipScript)));
+        tooltipScript = (tooltipScript)guiObjects[56].GetComponent(typeof(tooltipScript));
         if (!tooltipScript.IsOn())
         {
             return;
@@ -295,7 +295,7 @@ public partial class menuScript : MonoBehaviour
         flag16 = false;
         for (int i = 0; i < mapScript_.arrayObjectScripts.Length; i++)
         {
-            if ((bool)(UnityEngine.Object)mapScript_.arrayObjectScripts[i])
+            if (mapScript_.arrayObjectScripts[i])
             {
                 if (mapScript_.arrayObjectScripts[i].typ == 14)
                 {
@@ -503,37 +503,37 @@ public partial class menuScript : MonoBehaviour
         {
             if (!(mapScript_.arrayObjectScripts[i].constructTimer < 0) && !mapScript_.arrayObjectScripts[i].IsTransport())
             {
-                ((Image)(UnityEngine.Object)guiObjects[291].GetComponent(typeof(Image))).color = colors[7];
-                ((Animation)(UnityEngine.Object)guiObjects[291].GetComponent(typeof(Animation))).Play("iconKeinMieter");
+                ((Image)guiObjects[291].GetComponent(typeof(Image))).color = colors[7];
+                ((Animation)guiObjects[291].GetComponent(typeof(Animation))).Play("iconKeinMieter");
                 flag2 = true;
                 break;
             }
             i++;
         }
-        if (!flag2 && ((Animation)(UnityEngine.Object)guiObjects[291].GetComponent(typeof(Animation))).isPlaying)
+        if (!flag2 && ((Animation)guiObjects[291].GetComponent(typeof(Animation))).isPlaying)
         {
-            ((Image)(UnityEngine.Object)guiObjects[291].GetComponent(typeof(Image))).color = Color.black;
-            ((Animation)(UnityEngine.Object)guiObjects[291].GetComponent(typeof(Animation))).Stop();
-            ((RectTransform)(UnityEngine.Object)guiObjects[291].GetComponent(typeof(RectTransform))).localScale = new Vector3(1f, 1f, 1f);
+            ((Image)guiObjects[291].GetComponent(typeof(Image))).color = Color.black;
+            ((Animation)guiObjects[291].GetComponent(typeof(Animation))).Stop();
+            ((RectTransform)guiObjects[291].GetComponent(typeof(RectTransform))).localScale = new Vector3(1f, 1f, 1f);
         }
         flag2 = false;
         i = 0;
         while (i < mapScript_.arrayObjectScripts.Length)
         {
-            if (!mapScript_.arrayObjectScripts[i].keinMieter && mapScript_.arrayObjectScripts[i].miete > 0 && !mapScript_.arrayObjectScripts[i].isOnRenovierung && !(mapScript_.arrayObjectScripts[i].constructTimer >= 0) && !(bool)(UnityEngine.Object)mapScript_.arrayObjectScripts[i].myMieter)
+            if (!mapScript_.arrayObjectScripts[i].keinMieter && mapScript_.arrayObjectScripts[i].miete > 0 && !mapScript_.arrayObjectScripts[i].isOnRenovierung && !(mapScript_.arrayObjectScripts[i].constructTimer >= 0) && !mapScript_.arrayObjectScripts[i].myMieter)
             {
-                ((Image)(UnityEngine.Object)guiObjects[71].GetComponent(typeof(Image))).color = colors[7];
-                ((Animation)(UnityEngine.Object)guiObjects[71].GetComponent(typeof(Animation))).Play("iconKeinMieter");
+                ((Image)guiObjects[71].GetComponent(typeof(Image))).color = colors[7];
+                ((Animation)guiObjects[71].GetComponent(typeof(Animation))).Play("iconKeinMieter");
                 flag2 = true;
                 break;
             }
             i++;
         }
-        if (!flag2 && ((Animation)(UnityEngine.Object)guiObjects[71].GetComponent(typeof(Animation))).isPlaying)
+        if (!flag2 && ((Animation)guiObjects[71].GetComponent(typeof(Animation))).isPlaying)
         {
-            ((Image)(UnityEngine.Object)guiObjects[71].GetComponent(typeof(Image))).color = Color.black;
-            ((Animation)(UnityEngine.Object)guiObjects[71].GetComponent(typeof(Animation))).Stop();
-            ((RectTransform)(UnityEngine.Object)guiObjects[71].GetComponent(typeof(RectTransform))).localScale = new Vector3(1f, 1f, 1f);
+            ((Image)guiObjects[71].GetComponent(typeof(Image))).color = Color.black;
+            ((Animation)guiObjects[71].GetComponent(typeof(Animation))).Stop();
+            ((RectTransform)guiObjects[71].GetComponent(typeof(RectTransform))).localScale = new Vector3(1f, 1f, 1f);
         }
         flag2 = false;
         i = 0;
@@ -541,8 +541,8 @@ public partial class menuScript : MonoBehaviour
         {
             if (mapScript_.arrayObjectScripts[i].isOnRenovierung || mapScript_.arrayObjectScripts[i].isAbgebrannt || mapScript_.arrayObjectScripts[i].keinStrom || mapScript_.arrayObjectScripts[i].keinWasser || mapScript_.arrayObjectScripts[i].keinMultimedia || !mapScript_.arrayObjectScripts[i].HasHotelreinigung())
             {
-                ((Image)(UnityEngine.Object)guiObjects[147].GetComponent(typeof(Image))).color = colors[7];
-                ((Animation)(UnityEngine.Object)guiObjects[147].GetComponent(typeof(Animation))).Play("iconKeinMieter");
+                ((Image)guiObjects[147].GetComponent(typeof(Image))).color = colors[7];
+                ((Animation)guiObjects[147].GetComponent(typeof(Animation))).Play("iconKeinMieter");
                 flag2 = true;
                 if (mapScript_.arrayObjectScripts[i].isOnRenovierung && settings_.autoRenovierung)
                 {
@@ -552,11 +552,11 @@ public partial class menuScript : MonoBehaviour
             }
             i++;
         }
-        if (!flag2 && ((Animation)(UnityEngine.Object)guiObjects[147].GetComponent(typeof(Animation))).isPlaying)
+        if (!flag2 && ((Animation)guiObjects[147].GetComponent(typeof(Animation))).isPlaying)
         {
-            ((Image)(UnityEngine.Object)guiObjects[147].GetComponent(typeof(Image))).color = Color.black;
-            ((Animation)(UnityEngine.Object)guiObjects[147].GetComponent(typeof(Animation))).Stop();
-            ((RectTransform)(UnityEngine.Object)guiObjects[147].GetComponent(typeof(RectTransform))).localScale = new Vector3(1f, 1f, 1f);
+            ((Image)guiObjects[147].GetComponent(typeof(Image))).color = Color.black;
+            ((Animation)guiObjects[147].GetComponent(typeof(Animation))).Stop();
+            ((RectTransform)guiObjects[147].GetComponent(typeof(RectTransform))).localScale = new Vector3(1f, 1f, 1f);
         }
     }
 
@@ -567,7 +567,7 @@ public partial class menuScript : MonoBehaviour
         array = new UnityScript.Lang.Array();
         for (int i = 0; i < mapScript_.arrayObjectScripts.Length; i++)
         {
-            if (m == 0 && mapScript_.arrayObjectScripts[i].miete > 0 && !mapScript_.arrayObjectScripts[i].isOnRenovierung && !(mapScript_.arrayObjectScripts[i].constructTimer >= 0) && !(bool)(UnityEngine.Object)mapScript_.arrayObjectScripts[i].myMieter)
+            if (m == 0 && mapScript_.arrayObjectScripts[i].miete > 0 && !mapScript_.arrayObjectScripts[i].isOnRenovierung && !(mapScript_.arrayObjectScripts[i].constructTimer >= 0) && !mapScript_.arrayObjectScripts[i].myMieter)
             {
                 array.Add(mapScript_.arrayObjectScripts[i].ID);
             }
@@ -696,9 +696,9 @@ public partial class menuScript : MonoBehaviour
             {
                 guiObjects[181].SetActive(true);
             }
-            ((Text)(UnityEngine.Object)guiObjects[178].GetComponent(typeof(Text))).text = auftragsS_.Auftrag(0, true, false, false) as string;
-            ((Text)(UnityEngine.Object)guiObjects[184].GetComponent(typeof(Text))).text = mS_.GetMoney(auftragsS_.auftragXP[0]);
-            ((Text)(UnityEngine.Object)guiObjects[351].GetComponent(typeof(Text))).text = mS_.GetMoney(auftragsS_.GetAuftragMoney(0));
+            ((Text)guiObjects[178].GetComponent(typeof(Text))).text = auftragsS_.Auftrag(0, true, false, false);
+            ((Text)guiObjects[184].GetComponent(typeof(Text))).text = mS_.GetMoney(auftragsS_.auftragXP[0]);
+            ((Text)guiObjects[351].GetComponent(typeof(Text))).text = mS_.GetMoney(auftragsS_.GetAuftragMoney(0));
         }
         else if (guiObjects[181].activeSelf)
         {
@@ -710,9 +710,9 @@ public partial class menuScript : MonoBehaviour
             {
                 guiObjects[182].SetActive(true);
             }
-            ((Text)(UnityEngine.Object)guiObjects[179].GetComponent(typeof(Text))).text = auftragsS_.Auftrag(1, true, false, false) as string;
-            ((Text)(UnityEngine.Object)guiObjects[185].GetComponent(typeof(Text))).text = mS_.GetMoney(auftragsS_.auftragXP[1]);
-            ((Text)(UnityEngine.Object)guiObjects[352].GetComponent(typeof(Text))).text = mS_.GetMoney(auftragsS_.GetAuftragMoney(1));
+            ((Text)guiObjects[179].GetComponent(typeof(Text))).text = auftragsS_.Auftrag(1, true, false, false);
+            ((Text)guiObjects[185].GetComponent(typeof(Text))).text = mS_.GetMoney(auftragsS_.auftragXP[1]);
+            ((Text)guiObjects[352].GetComponent(typeof(Text))).text = mS_.GetMoney(auftragsS_.GetAuftragMoney(1));
         }
         else if (guiObjects[182].activeSelf)
         {
@@ -724,9 +724,9 @@ public partial class menuScript : MonoBehaviour
             {
                 guiObjects[183].SetActive(true);
             }
-            ((Text)(UnityEngine.Object)guiObjects[180].GetComponent(typeof(Text))).text = auftragsS_.Auftrag(2, true, false, false) as string;
-            ((Text)(UnityEngine.Object)guiObjects[186].GetComponent(typeof(Text))).text = mS_.GetMoney(auftragsS_.auftragXP[2]);
-            ((Text)(UnityEngine.Object)guiObjects[353].GetComponent(typeof(Text))).text = mS_.GetMoney(auftragsS_.GetAuftragMoney(2));
+            ((Text)guiObjects[180].GetComponent(typeof(Text))).text = auftragsS_.Auftrag(2, true, false, false);
+            ((Text)guiObjects[186].GetComponent(typeof(Text))).text = mS_.GetMoney(auftragsS_.auftragXP[2]);
+            ((Text)guiObjects[353].GetComponent(typeof(Text))).text = mS_.GetMoney(auftragsS_.GetAuftragMoney(2));
         }
         else if (guiObjects[183].activeSelf)
         {
@@ -736,9 +736,9 @@ public partial class menuScript : MonoBehaviour
 
     public virtual void PointerEnter_Auftrag(int i)
     {
-        if (this.auftragsS_.auftragID[i] != -1 && !((Animation)(UnityEngine.Object)this.guiObjects[181 + i].GetComponent(typeof(Animation))).isPlaying && this.bufferAuftragHide[i])
+        if (this.auftragsS_.auftragID[i] != -1 && !((Animation)this.guiObjects[181 + i].GetComponent(typeof(Animation))).isPlaying && this.bufferAuftragHide[i])
         {
-            ((Animation)(UnityEngine.Object)guiObjects[181 + i].GetComponent(typeof(Animation))).Play("auftrag");
+            ((Animation)guiObjects[181 + i].GetComponent(typeof(Animation))).Play("auftrag");
             this.bufferAuftragHide[i] = false;
         }
     }
@@ -746,10 +746,10 @@ public partial class menuScript : MonoBehaviour
     public virtual void PointerExit_Auftrag(int i)
     {
         Toggle component;
-        component = (Toggle)((UnityEngine.Object)guiObjects[187 + i].GetComponent(typeof(Toggle)));
+        component = (Toggle)guiObjects[187 + i].GetComponent(typeof(Toggle));
         if (!component.isOn && !this.bufferAuftragHide[i])
         {
-            ((Animation)(UnityEngine.Object)guiObjects[181 + i].GetComponent(typeof(Animation))).Play("auftragHide");
+            ((Animation)guiObjects[181 + i].GetComponent(typeof(Animation))).Play("auftragHide");
             this.bufferAuftragHide[i] = true;
         }
     }
