@@ -154,9 +154,9 @@ public class mainMenuScript : MonoBehaviour
 		{
 			return;
 		}
-		bool flag2 = ((InputField)elementsOptions[19].GetComponent(typeof(InputField))).text.Length <= 0;
-		int num = ((Dropdown)elementsOptions[27].GetComponent(typeof(Dropdown))).value;
-		if (num != 0)
+		bool nameEmpty = ((InputField)elementsOptions[19].GetComponent(typeof(InputField))).text.Length <= 0;
+		int scenario = ((Dropdown)elementsOptions[27].GetComponent(typeof(Dropdown))).value;
+		if (scenario != 0)
 		{
 			((Button)elementsOptions[31].GetComponent(typeof(Button))).interactable = false;
 			((Dropdown)elementsOptions[39].GetComponent(typeof(Dropdown))).interactable = false;
@@ -168,14 +168,14 @@ public class mainMenuScript : MonoBehaviour
 			{
 				elementsOptions[29].SetActive(true);
 			}
-			((Text)elementsOptions[75].GetComponent(typeof(Text))).text = tS_.scenarioDesc[num];
-			((Text)elementsOptions[76].GetComponent(typeof(Text))).text = tS_.scenarioParam[num];
+			((Text)elementsOptions[75].GetComponent(typeof(Text))).text = tS_.scenarioDesc[scenario];
+			((Text)elementsOptions[76].GetComponent(typeof(Text))).text = tS_.scenarioParam[scenario];
 			string text = tS_.text[592];
-			text = text.Replace("<NUM>", scenarioDays[num].ToString());
+			text = text.Replace("<NUM>", scenarioDays[scenario].ToString());
 			((Text)elementsOptions[77].GetComponent(typeof(Text))).text = text;
 			for (int i = 0; i < 5; i++)
 			{
-				if (settings_.scenario[num] >= 1 + i)
+				if (settings_.scenario[scenario] >= 1 + i)
 				{
 					if (!elementsOptions[78 + i].activeSelf)
 					{
@@ -188,7 +188,7 @@ public class mainMenuScript : MonoBehaviour
 				}
 			}
 			text = tS_.text[595];
-			text = text.Replace("<NUM>", settings_.scenarioLevel[num].ToString());
+			text = text.Replace("<NUM>", settings_.scenarioLevel[scenario].ToString());
 			((Text)elementsOptions[83].GetComponent(typeof(Text))).text = text;
 		}
 		else
@@ -204,7 +204,7 @@ public class mainMenuScript : MonoBehaviour
 				elementsOptions[29].SetActive(false);
 			}
 		}
-		if (flag2)
+		if (nameEmpty)
 		{
 			((Button)elementsOptions[30].GetComponent(typeof(Button))).interactable = false;
 		}
@@ -297,17 +297,17 @@ public class mainMenuScript : MonoBehaviour
 
 	public virtual bool IsMainMenuActiv()
 	{
-		int num = 0;
+		bool active = false;
 		for (int i = 0; i < menus.Length; i++)
 		{
 			if (menus[i] && menus[i].activeSelf)
 			{
-				num = 1;
+				active = true;
 				break;
 			}
-			num = 0;
+			active = false;
 		}
-		return num != 0;
+		return active;
 	}
 
 	public virtual IEnumerator InitMenues()
@@ -402,8 +402,8 @@ public class mainMenuScript : MonoBehaviour
 		GameObject val = null;
 		for (int i = 0; i < 21; i++)
 		{
-			val = ((Component)elementsOptions[56].transform.Find("Button_Slot" + i)).gameObject;
-			((Text)((Component)val.transform.Find("Text")).GetComponent(typeof(Text))).text = settings_.saveNames[i];
+			val = elementsOptions[56].transform.Find("Button_Slot" + i).gameObject;
+			((Text)val.transform.Find("Text").GetComponent(typeof(Text))).text = settings_.saveNames[i];
 			if (settings_.saveNames[i].Length <= 0)
 			{
 				((Button)val.GetComponent(typeof(Button))).interactable = false;
@@ -412,7 +412,7 @@ public class mainMenuScript : MonoBehaviour
 			{
 				((Button)val.GetComponent(typeof(Button))).interactable = true;
 			}
-			val = ((Component)val.transform.Find("Button_Slot" + i + "Delete")).gameObject;
+			val = val.transform.Find("Button_Slot" + i + "Delete").gameObject;
 			if (settings_.saveNames[i].Length <= 0)
 			{
 				((Button)val.GetComponent(typeof(Button))).interactable = false;
@@ -430,9 +430,9 @@ public class mainMenuScript : MonoBehaviour
 		GameObject val = null;
 		for (int i = 1; i < 21; i++)
 		{
-			val = ((Component)elementsOptions[54].transform.Find("Button_Slot" + i)).gameObject;
-			((Text)((Component)val.transform.Find("Text")).GetComponent(typeof(Text))).text = settings_.saveNames[i];
-			val = ((Component)val.transform.Find("Button_Slot" + i + "Delete")).gameObject;
+			val = elementsOptions[54].transform.Find("Button_Slot" + i).gameObject;
+			((Text)val.transform.Find("Text").GetComponent(typeof(Text))).text = settings_.saveNames[i];
+			val = val.transform.Find("Button_Slot" + i + "Delete").gameObject;
 			if (settings_.saveNames[i].Length <= 0)
 			{
 				((Button)val.GetComponent(typeof(Button))).interactable = false;
@@ -1284,36 +1284,36 @@ public class mainMenuScript : MonoBehaviour
 		((Dropdown)elementsOptions[15].GetComponent(typeof(Dropdown))).options.Clear();
 		Resolution[] resolutions = Screen.resolutions;
 		settings_.resolutions = new UnityScript.Lang.Array();
-		int num = 0;
-		int num2 = 0;
-		int num3 = 0;
-		int num4 = 0;
-		foreach (Resolution val in resolutions)
+		int count = 0;
+		int lastWidth = 0;
+		int lastHeight = 0;
+		int current = 0;
+		foreach (Resolution resolution in resolutions)
 		{
-			if (val.width >= 1280 && (val.width != num2 || val.height != num3))
+			if (resolution.width >= 1280 && (resolution.width != lastWidth || resolution.height != lastHeight))
 			{
-				((Dropdown)elementsOptions[15].GetComponent(typeof(Dropdown))).options.Add(new Dropdown.OptionData(val.width + " x " + val.height));
-				settings_.resolutions.Add(new Vector2(val.width, val.height));
+				((Dropdown)elementsOptions[15].GetComponent(typeof(Dropdown))).options.Add(new Dropdown.OptionData(resolution.width + " x " + resolution.height));
+				settings_.resolutions.Add(new Vector2(resolution.width, resolution.height));
 				if (settings_.fullscreen)
 				{
-					if (Screen.currentResolution.width == val.width && Screen.currentResolution.height == val.height)
+					if (Screen.currentResolution.width == resolution.width && Screen.currentResolution.height == resolution.height)
 					{
-						num4 = num;
+						current = count;
 					}
 				}
-				else if (Screen.width == val.width && Screen.height == val.height)
+				else if (Screen.width == resolution.width && Screen.height == resolution.height)
 				{
-					num4 = num;
+					current = count;
 				}
-				num++;
+				count++;
 			}
-			if (val.width >= 1280)
+			if (resolution.width >= 1280)
 			{
-				num2 = val.width;
-				num3 = val.height;
+				lastWidth = resolution.width;
+				lastHeight = resolution.height;
 			}
 		}
-		((Dropdown)elementsOptions[15].GetComponent(typeof(Dropdown))).value = num4;
+		((Dropdown)elementsOptions[15].GetComponent(typeof(Dropdown))).value = current;
 	}
 
 	public virtual IEnumerator ShouldLoadSaveGame()

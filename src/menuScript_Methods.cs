@@ -144,17 +144,16 @@ public partial class menuScript : MonoBehaviour
         {
             return;
         }
-        int obj;
-        obj = (int)this.unlockArray[0];
+        int typ = (int)this.unlockArray[0];
         this.unlockArray.RemoveAt(0);
         PlaySound(9, true);
         this.guiObjects[40].SetActive(true);
         string text;
         text = this.tS_.text[120];
-        text = text.Replace("<NAME>", mS_.RoomName(obj, true));
+        text = text.Replace("<NAME>", mS_.RoomName(typ, true));
         ((Text)guiObjects[40].transform.Find("Text_Unlock").GetComponent(typeof(Text))).text = text;
         ((Image)guiObjects[40].transform.Find("Image").transform.Find("Icon_ObjectPic")
-            .GetComponent(typeof(Image))).sprite = ((Image)objectPics[obj].GetComponent(typeof(Image))).sprite;
+            .GetComponent(typeof(Image))).sprite = ((Image)objectPics[typ].GetComponent(typeof(Image))).sprite;
     }
 
     public virtual void ShowNewStar()
@@ -496,8 +495,7 @@ public partial class menuScript : MonoBehaviour
         timerUpdate_Achtung_Buttons = 0f;
         int i;
         i = 0;
-        bool flag2;
-        flag2 = false;
+        bool found = false;
         i = 0;
         while (i < mapScript_.arrayObjectScripts.Length)
         {
@@ -505,18 +503,18 @@ public partial class menuScript : MonoBehaviour
             {
                 ((Image)guiObjects[291].GetComponent(typeof(Image))).color = colors[7];
                 ((Animation)guiObjects[291].GetComponent(typeof(Animation))).Play("iconKeinMieter");
-                flag2 = true;
+                found = true;
                 break;
             }
             i++;
         }
-        if (!flag2 && ((Animation)guiObjects[291].GetComponent(typeof(Animation))).isPlaying)
+        if (!found && ((Animation)guiObjects[291].GetComponent(typeof(Animation))).isPlaying)
         {
             ((Image)guiObjects[291].GetComponent(typeof(Image))).color = Color.black;
             ((Animation)guiObjects[291].GetComponent(typeof(Animation))).Stop();
             ((RectTransform)guiObjects[291].GetComponent(typeof(RectTransform))).localScale = new Vector3(1f, 1f, 1f);
         }
-        flag2 = false;
+        found = false;
         i = 0;
         while (i < mapScript_.arrayObjectScripts.Length)
         {
@@ -524,18 +522,18 @@ public partial class menuScript : MonoBehaviour
             {
                 ((Image)guiObjects[71].GetComponent(typeof(Image))).color = colors[7];
                 ((Animation)guiObjects[71].GetComponent(typeof(Animation))).Play("iconKeinMieter");
-                flag2 = true;
+                found = true;
                 break;
             }
             i++;
         }
-        if (!flag2 && ((Animation)guiObjects[71].GetComponent(typeof(Animation))).isPlaying)
+        if (!found && ((Animation)guiObjects[71].GetComponent(typeof(Animation))).isPlaying)
         {
             ((Image)guiObjects[71].GetComponent(typeof(Image))).color = Color.black;
             ((Animation)guiObjects[71].GetComponent(typeof(Animation))).Stop();
             ((RectTransform)guiObjects[71].GetComponent(typeof(RectTransform))).localScale = new Vector3(1f, 1f, 1f);
         }
-        flag2 = false;
+        found = false;
         i = 0;
         while (i < mapScript_.arrayObjectScripts.Length)
         {
@@ -543,7 +541,7 @@ public partial class menuScript : MonoBehaviour
             {
                 ((Image)guiObjects[147].GetComponent(typeof(Image))).color = colors[7];
                 ((Animation)guiObjects[147].GetComponent(typeof(Animation))).Play("iconKeinMieter");
-                flag2 = true;
+                found = true;
                 if (mapScript_.arrayObjectScripts[i].isOnRenovierung && settings_.autoRenovierung)
                 {
                     mapScript_.arrayObjectScripts[i].Renoviere(true, false);
@@ -552,7 +550,7 @@ public partial class menuScript : MonoBehaviour
             }
             i++;
         }
-        if (!flag2 && ((Animation)guiObjects[147].GetComponent(typeof(Animation))).isPlaying)
+        if (!found && ((Animation)guiObjects[147].GetComponent(typeof(Animation))).isPlaying)
         {
             ((Image)guiObjects[147].GetComponent(typeof(Image))).color = Color.black;
             ((Animation)guiObjects[147].GetComponent(typeof(Animation))).Stop();
@@ -586,18 +584,17 @@ public partial class menuScript : MonoBehaviour
             return;
         }
         array.Sort();
-        bool flag2;
-        flag2 = false;
+        bool found = false;
         for (int i = 0; i < array.length; i++)
         {
             if ((int)array[i] == this.button_KeinMieter_ID && i < array.length - 1)
             {
                 this.button_KeinMieter_ID = (int)array[i + 1];
-                flag2 = true;
+                found = true;
                 break;
             }
         }
-        if (!flag2)
+        if (!found)
         {
             this.button_KeinMieter_ID = (int)array[0];
         }
