@@ -31,8 +31,7 @@ public partial class menuScript : MonoBehaviour
 	public virtual void RenderGuiCharacter(int i)
 	{
 		if (!guiObjects[209].activeSelf) guiObjects[209].SetActive(true);
-		int testSwitch = i;
-		switch (testSwitch)
+		switch (i)
 		{
 			case 0:
 				if (!guiObjects[210].activeSelf) guiObjects[210].SetActive(true);

@@ -360,24 +360,23 @@ public partial class menuScript : MonoBehaviour
         }
         string text;
         text = this.tS_.text[588] + "\n<color=blue>";
-        bool flag17;
-        flag17 = true;
+        bool nothingMissing = true;
         if (mS_.stars >= 0)
         {
             if (!flag2)
             {
                 text += this.tS_.rooms[14] + "\n";
-                flag17 = false;
+                nothingMissing = false;
             }
             if (!flag3)
             {
                 text += this.tS_.rooms[60] + "\n";
-                flag17 = false;
+                nothingMissing = false;
             }
             if (!flag4)
             {
                 text += this.tS_.rooms[57] + "\n";
-                flag17 = false;
+                nothingMissing = false;
             }
         }
         if (mS_.stars >= 1)
@@ -385,17 +384,17 @@ public partial class menuScript : MonoBehaviour
             if (!flag5)
             {
                 text += this.tS_.rooms[26] + "\n";
-                flag17 = false;
+                nothingMissing = false;
             }
             if (!flag6)
             {
                 text += this.tS_.rooms[31] + "\n";
-                flag17 = false;
+                nothingMissing = false;
             }
             if (!flag7)
             {
                 text += this.tS_.rooms[33] + "\n";
-                flag17 = false;
+                nothingMissing = false;
             }
         }
         if (mS_.stars >= 2)
@@ -403,17 +402,17 @@ public partial class menuScript : MonoBehaviour
             if (!flag8)
             {
                 text += this.tS_.rooms[24] + "\n";
-                flag17 = false;
+                nothingMissing = false;
             }
             if (!flag9)
             {
                 text += this.tS_.rooms[19] + "\n";
-                flag17 = false;
+                nothingMissing = false;
             }
             if (!flag10)
             {
                 text += this.tS_.rooms[129] + "\n";
-                flag17 = false;
+                nothingMissing = false;
             }
         }
         if (mS_.stars >= 3)
@@ -421,17 +420,17 @@ public partial class menuScript : MonoBehaviour
             if (!flag11)
             {
                 text += this.tS_.rooms[27] + "\n";
-                flag17 = false;
+                nothingMissing = false;
             }
             if (!flag12)
             {
                 text += this.tS_.rooms[12] + "\n";
-                flag17 = false;
+                nothingMissing = false;
             }
             if (!flag13)
             {
                 text += this.tS_.rooms[58] + "\n";
-                flag17 = false;
+                nothingMissing = false;
             }
         }
         if (mS_.stars >= 4)
@@ -439,20 +438,20 @@ public partial class menuScript : MonoBehaviour
             if (!flag14)
             {
                 text += this.tS_.rooms[139] + "\n";
-                flag17 = false;
+                nothingMissing = false;
             }
             if (!flag15)
             {
                 text += this.tS_.rooms[28] + "\n";
-                flag17 = false;
+                nothingMissing = false;
             }
             if (!flag16)
             {
                 text += this.tS_.rooms[136] + "\n";
-                flag17 = false;
+                nothingMissing = false;
             }
         }
-        if (flag17)
+        if (nothingMissing)
         {
             text += this.tS_.text[589];
         }
